@@ -1,0 +1,170 @@
+// The scenes the game loads, built the way Unity's scene files would hold them: one of each object
+// that the jobs need, with its inspector values and prefabs, and nothing for decoration.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public static class Scenes
+{
+	public const int Boot = 0, MainMenu = 1, MainMenuLow = 2, Empty = 3, FirstLevel = 4;
+
+	static Dictionary<string, AnimationClip> clips;
+
+	/// <summary>Registers every scene with the stand-in host.</summary>
+	public static void Register()
+	{
+		clips = AnimationClip.ReadAll(Path.Combine(AppContext.BaseDirectory, "clips.txt"));
+		Host.RegisterScene(Boot, "Boot", BuildBoot);
+		Host.RegisterScene(MainMenu, "MainMenu", BuildMainMenu);
+		Host.RegisterScene(MainMenuLow, "MainMenuLow", BuildMainMenu);
+		Host.RegisterScene(Empty, "Empty", () => { });
+	}
+
+	/// <summary>Resets the world and starts the program: the boot scene.</summary>
+	public static void Start()
+	{
+		Host.Reset();
+		Register();
+		Host.Boot(Boot);
+	}
+
+	// ---- helpers
+
+	public static GameObject Make(string name, GameObject parent = null, string tag = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+
+	public static Animation Anim(GameObject go, params string[] names)
+	{
+		Animation a = go.AddComponent<Animation>();
+		foreach (string n in names) a.AddClip(clips[n], n);
+		return a;
+	}
+
+	static GameObject Button(string name, GameObject parent)
+	{
+		GameObject b = Make(name, parent);
+		Add<BoxCollider>(b);
+		Add<UISprite>(b).spriteName = name;
+		return b;
+	}
+
+	static GameObject Label(string name, GameObject parent, string text)
+	{
+		GameObject l = Make(name, parent);
+		Add<UILabel>(l).text = text;
+		return l;
+	}
+
+	/// <summary>An NGUI screen: root, its UICamera, and a panel whose Animation the back buttons play.</summary>
+	static GameObject Menu(string name, out GameObject panel)
+	{
+		GameObject root = Host.Prefab(name);
+		GameObject camera = Make("Camera", root);
+		Add<UICamera>(camera);
+		panel = Make("Panel", camera);
+		Anim(panel, "Menu_Back");
+		return root;
+	}
+
+	/// <summary>MenuButton whose shuriken fills, plays Menu_Shuriken and, at its event, pushes the command.</summary>
+	static GameObject ShurikenButton(string name, GameObject parent, string command, int world)
+	{
+		GameObject b = Button(name, parent);
+		GameObject shuriken = Make(name + "Shuriken", b);
+		Add<UIFilledSprite>(shuriken).fillAmount = 0;
+		Anim(shuriken, "Menu_Shuriken");
+		MenuCameraManager m = Add<MenuCameraManager>(shuriken);
+		m.MENU_COMMAND = command;
+		m.worldNumber = world;
+		Add<MenuButton>(b).Shuriken = shuriken;
+		return b;
+	}
+
+	static void AddBackButton(GameObject panel)
+	{
+		Add<BackButton>(Button("BackButton", panel));
+	}
+
+	// ---- scenes
+
+	static void BuildBoot()
+	{
+		GameObject gc = Make("GameController", null, "GAMECONTROLLER");
+		PauseMenuController pmc = Add<PauseMenuController>(gc);
+		Add<GameSetting>(gc);
+		GameLevelManager glm = Add<GameLevelManager>(gc);
+		int levelNo = FirstLevel;
+		for (int w = 0; w < 2; w++)
+		{
+			var world = new WorldInfo();
+			for (int l = 0; l < 3; l++, levelNo++)
+			{
+				var level = new LevelInfo { levelNo = levelNo, LevelName = "Level" + (w + 1) + "_" + (l + 1), levelDesc = "Chapter " + (w + 1) + " - Level " + (l + 1), ParTime = 60 };
+				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Orb, Amount = 10 });
+				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Kanji, Amount = 2 });
+				world.levels.Add(level);
+			}
+			glm.Worlds.Add(world);
+		}
+
+		GameObject loading = Host.Prefab("LoadingScreen");
+		Add<LoadingScreenManager>(loading).ProgressBar = Add<UILabel>(Make("ProgressBar", loading));
+		pmc.LoadingScreen = loading;
+		pmc.PauseScreen = Host.Prefab("PauseScreen");
+	}
+
+	static void BuildMainMenu()
+	{
+		GameObject mcObject = Make("MenuController", null, "MENUCONTROLLER");
+		MenuController mc = Add<MenuController>(mcObject);
+		Add<CameraFadeComponent>(mcObject);
+		Add<MenuButtonHandler>(Make("MenuButtonHandler", null, "MENUBUTTONHANDLER"));
+
+		GameObject panel;
+		mc.mainMenu = Menu("MainMenu", out panel);
+		Add<CameraFadeComponent>(mc.mainMenu);
+		ShurikenButton("PlayButton", panel, MenuController.ChapterCommand, 0);
+		ShurikenButton("SettingsButton", panel, MenuController.SettingCommand, 0);
+		ShurikenButton("CreditsButton", panel, MenuController.CreditsCommand, 0);
+		ShurikenButton("AchievementsButton", panel, MenuController.AchievementCommand, 0);
+
+		mc.chapterMenu = Menu("ChapterMenu", out panel);
+		Add<StarsEarnedLabel>(Label("StarsEarned", panel, ""));
+		ShurikenButton("Chapter1Button", panel, MenuController.LevelCommand, 0);
+		ShurikenButton("Chapter2Button", panel, MenuController.LevelCommand, 1);
+		AddBackButton(panel);
+
+		mc.levelMenu = Menu("LevelMenu", out panel);
+		AddBackButton(panel);
+
+		mc.settingScreen = Menu("SettingScreen", out panel);
+		Add<ControlsButton>(Button("ControlsButton", panel));
+		Add<SaveGameSetting>(Button("SaveButton", panel));
+		Add<OKButton>(Button("OKButton", panel));
+
+		mc.creditsScreen = Menu("CreditsScreen", out panel);
+		Label("CreditsText", panel, "Credits");
+		AddBackButton(panel);
+
+		mc.achievementMenu = Menu("AchievementMenu", out panel);
+		Label("AchievementsText", panel, "Achievements");
+		AddBackButton(panel);
+
+		mc.buyFullVersionScreen = Menu("BuyFullVersionScreen", out panel);
+		Label("BuyText", panel, "Buy the full version");
+		AddBackButton(panel);
+
+		mc.askControlsScreen = Menu("AskControlsScreen", out panel);
+		Label("AskText", panel, "Choose your controls");
+		Add<ChooseControlButton>(Button("VirtualGamepadButton", panel)).isVirtualGamepad = true;
+		Add<ChooseControlButton>(Button("GesturesButton", panel)).isVirtualGamepad = false;
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+// Time-scale effects on the player: a freeze on a hit, slow motion; time comes back to normal
+// after the given real-time duration (at once, or linearly).
+public class TimeController : MonoBehaviour
+{
+	private float startTime;
+	private float endTime = -1;
+	private float shrunkScale;
+	private bool linearReturn;
+
+	public void hitPause(float duration)
+	{
+		shrinkTime(0, duration);
+	}
+
+	public void shrinkTime(float timeScale, float duration, bool linear = false)
+	{
+		Time.timeScale = timeScale;
+		shrunkScale = timeScale;
+		linearReturn = linear;
+		startTime = Time.realtimeSinceStartup;
+		endTime = startTime + duration;
+	}
+
+	void Update()
+	{
+		if (endTime < 0)
+			return;
+		float now = Time.realtimeSinceStartup;
+		if (now >= endTime)
+		{
+			Time.timeScale = 1;
+			endTime = -1;
+		}
+		else if (linearReturn)
+		{
+			Time.timeScale = Mathf.Lerp(shrunkScale, 1, (now - startTime) / (endTime - startTime));
+		}
+	}
+}

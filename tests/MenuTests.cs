@@ -1,0 +1,113 @@
+using UnityEngine;
+using Xunit;
+
+public class BootTests : GameTest
+{
+	[Fact]
+	public void BootLoadsTheSavesAndShowsTheMainMenu()
+	{
+		Start();
+
+		Assert.Equal(Scenes.MainMenu, Application.loadedLevel);
+		Assert.Equal(new[] { "Play" }, States<PauseMenuController>());
+		Assert.Equal(new[] { "MainMenu" }, States<MenuController>());
+		Assert.Contains("buttons: PlayButton, SettingsButton, CreditsButton, AchievementsButton", Type("look"));
+		Assert.NotNull(GameObject.FindWithTag("GAMECONTROLLER"));
+	}
+
+	[Fact]
+	public void ASecondStartReadsWhatTheFirstSaved()
+	{
+		Start();
+		Type("click PlayButton", "frames 40", "click GesturesButton", "frames 5");
+
+		GameSetting.SetVirtualGamepad(true);
+		Start();
+		Type("click PlayButton", "frames 40");
+
+		Assert.Equal(new[] { "ChapterMenu" }, States<MenuController>());
+		Assert.False(GameSetting.IsVirtualGamepad());
+	}
+}
+
+public class MenuNavigationTests : GameTest
+{
+	MenuController Menu { get { return GameObject.FindWithTag("MENUCONTROLLER").GetComponent<MenuController>(); } }
+
+	[Fact]
+	public void PlayAsksForTheControlsOnceThenChaptersLevelsAndBack()
+	{
+		Start();
+		Type("click PlayButton", "frames 5");
+		Assert.InRange(GameObject.Find("PlayButtonShuriken").GetComponent<UIFilledSprite>().fillAmount, 0.5f, 1f);
+		Assert.Equal(new[] { "MainMenu" }, States<MenuController>());
+
+		Type("frames 35");
+		Assert.Equal(new[] { "AskControls" }, States<MenuController>());
+		Type("click VirtualGamepadButton", "click Chapter2Button", "frames 40");
+		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
+		Assert.Equal(1, Menu.SelectedWorld);
+
+		Type("click BackButton", "frames 30");
+		Assert.Equal(new[] { "ChapterMenu" }, States<MenuController>());
+		Type("key Escape", "frames 30");
+		Assert.Equal(new[] { "MainMenu" }, States<MenuController>());
+		Type("click PlayButton", "frames 40");
+		Assert.Equal(new[] { "ChapterMenu" }, States<MenuController>());
+	}
+
+	[Fact]
+	public void TheKeyboardChoosesAndPressesTheShownMenusButtons()
+	{
+		Start();
+		Assert.Contains("selected: PlayButton", Type("key DownArrow", "key DownArrow", "key UpArrow", "key UpArrow", "key UpArrow", "look"));
+		Type("key Return", "frames 40", "click GesturesButton", "frames 2");
+		Assert.Equal(new[] { "ChapterMenu" }, States<MenuController>());
+
+		Assert.Contains("selected: Chapter2Button", Type("key RightArrow", "look"));
+		Assert.Contains("selected: BackButton", Type("key RightArrow", "look"));
+		Type("key LeftArrow", "key Return", "frames 40");
+		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
+		Assert.Equal(1, Menu.SelectedWorld);
+	}
+}
+
+public class MenuScreenTests : GameTest
+{
+	[Fact]
+	public void SettingsSitOnTopOfTheMainMenuAndOKSavesThem()
+	{
+		Start();
+		Type("click SettingsButton", "frames 40");
+		Assert.Equal(new[] { "Setting" }, States<MenuController>());
+		Assert.Contains("nothing to click named PlayButton", Type("click PlayButton"));
+
+		Assert.Contains("sprite ControlsButton: Setting_Gesture_01", Type("click ControlsButton", "look"));
+		Type("click OKButton");
+		Assert.Equal(new[] { "MainMenu" }, States<MenuController>());
+		Assert.Equal(0, PlayerPrefs.GetInt("VirtualGamepad", 1));
+	}
+
+	[Fact]
+	public void CreditsGoBackOnlyAfterTheyAreShownAndFadeOut()
+	{
+		Start();
+		Type("click CreditsButton", "frames 38", "key Escape", "frames 40");
+		Assert.Equal(new[] { "Credits" }, States<MenuController>());
+
+		Type("key Escape", "frames 20");
+		Assert.Equal(new[] { "Credits" }, States<MenuController>());
+		Type("frames 30");
+		Assert.Equal(new[] { "MainMenu" }, States<MenuController>());
+	}
+
+	[Fact]
+	public void AchievementsOpenAndReturn()
+	{
+		Start();
+		Type("click AchievementsButton", "frames 40");
+		Assert.Contains("label AchievementsText: Achievements", Type("look"));
+		Type("click BackButton", "frames 30");
+		Assert.Equal(new[] { "MainMenu" }, States<MenuController>());
+	}
+}
