@@ -32,3 +32,15 @@ public class UISlider : MonoBehaviour
 	[SerializeField] float rawValue = 1f;
 	public float sliderValue { get { return rawValue; } set { rawValue = Mathf.Clamp01(value); } }
 }
+
+public class UITiledSprite : UISprite { }
+
+public class UITexture : UIWidget
+{
+	[SerializeField] Texture mTexture;
+	[SerializeField] Material mMaterial;
+	public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
+	public Material material { get { return mMaterial; } set { mMaterial = value; } }
+}
+
+public class UIButton : MonoBehaviour { }

@@ -99,6 +99,7 @@ namespace UnityEngine
 			RunCoroutines();
 			Animation.StepAll();
 			Each("LateUpdate");
+			GUI.BeginFrame();
 			Each("OnGUI");
 			RunDestroyQueue();
 			if (pendingLevel >= 0) { int l = pendingLevel; pendingLevel = -1; LoadScene(l); }
@@ -436,6 +437,7 @@ namespace UnityEngine
 			if (w is float until) return Time.time >= until;
 			if (w is AsyncOperation a) return a.isDone;
 			if (w is Coroutine c) return c.done;
+			if (w is WWW www) return www.isDone;
 			return true;
 		}
 

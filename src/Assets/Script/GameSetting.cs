@@ -22,7 +22,11 @@ public class GameSetting : MonoBehaviour
 	// Platform flags: set where the game runs on such a device or finds such a controller.
 	public static bool isGameStick = false;
 	public static bool isFireTv = false;
+	public static bool isNvidiaShield = false;
+	public static bool mogaFound = false;
+	public static bool iosControllerFound = false;
 	public static bool hideControlSettings = false;
+	public static bool IsRecordingEnabled = false;
 
 	public static SystemLanguage current_language = SystemLanguage.English;
 
@@ -31,6 +35,18 @@ public class GameSetting : MonoBehaviour
 	public ResolutionQuality currentQuality = ResolutionQuality.High;
 	public Device currentDevice = Device.Phone;
 	public bool LoadEmptyLevel = false;
+	public bool DisableForLowQuality = false;
+	public bool IsClothEnabled = true;
+	public bool musicIsMute = false;
+	public float musicVolume = 1;
+	public bool sfxIsMute = false;
+
+	// The free version plays the first chapter.
+	public static bool isLevelFree(int levelNo)
+	{
+		GameLevelManager glm = GameObject.FindWithTag("GAMECONTROLLER").GetComponent<GameLevelManager>();
+		return glm.Worlds[0].levels.Exists(level => level.levelNo == levelNo);
+	}
 
 	public static bool IsVirtualGamepad()
 	{

@@ -10,12 +10,20 @@ public class LevelInfo
 	public string levelDesc;
 	// Par time in seconds: finishing under it earns a star.
 	public float ParTime;
+	// Lock: stars needed, or a level to finish first (0 = none).
+	public int requiredStarsToUnlock;
+	public int preReqLevelNo;
 	// How many orbs and kanji the level holds.
 	public List<CollectableItem> CollectableItems = new List<CollectableItem>();
 
 	// Saved statistics; null until the level is first played.
 	[System.NonSerialized]
 	public LevelStats Stats;
+
+	public CollectableItem GetCollectableByType(GeneralEnums.CollectableTypes type)
+	{
+		return CollectableItems.Find(item => item.CollectableName == type);
+	}
 }
 
 public class LevelStats
@@ -35,6 +43,7 @@ public class CollectableItem
 [System.Serializable]
 public class WorldInfo
 {
+	public int StarsNeedToUnlock;
 	public List<LevelInfo> levels = new List<LevelInfo>();
 }
 

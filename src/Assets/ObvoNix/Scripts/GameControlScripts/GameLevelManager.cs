@@ -7,4 +7,6 @@ public class GameLevelManager : MonoBehaviour
 	public List<WorldInfo> Worlds = new List<WorldInfo>();
 	// Scene index of the main menu.
 	public int MainMenuLevelNo = 1;
+	// Scene index of the end-level scene; the levels just after it are always open.
+	public int EndLevelNo = 3;
 }

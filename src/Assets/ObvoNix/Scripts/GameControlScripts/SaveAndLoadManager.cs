@@ -7,6 +7,9 @@ public static class SaveAndLoadManager
 	private const string FirstTimeKey = "FirstTime";
 	private const string AskedControlsKey = "AskedControls";
 	private const string VirtualGamepadKey = "VirtualGamepad";
+	private const string MusicMuteKey = "MusicMute";
+	private const string MusicVolumeKey = "MusicVolume";
+	private const string SfxMuteKey = "SfxMute";
 	private const string ChapterKey = "Chapter_";
 	private const string LevelKey = "Level_";
 	private const string RecordKey = "Record_";
@@ -39,11 +42,17 @@ public static class SaveAndLoadManager
 	public static void LoadSettings(GameSetting setting)
 	{
 		GameSetting.SetVirtualGamepad(PlayerPrefs.GetInt(VirtualGamepadKey, 1) == 1);
+		setting.musicIsMute = PlayerPrefs.GetInt(MusicMuteKey, 0) == 1;
+		setting.musicVolume = PlayerPrefs.GetFloat(MusicVolumeKey, 1);
+		setting.sfxIsMute = PlayerPrefs.GetInt(SfxMuteKey, 0) == 1;
 	}
 
 	public static void SaveSettings(GameSetting setting)
 	{
 		PlayerPrefs.SetInt(VirtualGamepadKey, GameSetting.IsVirtualGamepad() ? 1 : 0);
+		PlayerPrefs.SetInt(MusicMuteKey, setting.musicIsMute ? 1 : 0);
+		PlayerPrefs.SetFloat(MusicVolumeKey, setting.musicVolume);
+		PlayerPrefs.SetInt(SfxMuteKey, setting.sfxIsMute ? 1 : 0);
 	}
 
 	public static void LoadChapterLockSetting()
