@@ -100,7 +100,7 @@ public static class Shell
 		foreach (GameObject go in Host.Live().Where(g => g.activeInHierarchy))
 		{
 			UILabel label = go.GetComponent<UILabel>();
-			if (label != null && label.enabled) output.WriteLine("label " + go.name + ": " + label.text);
+			if (label != null && label.enabled) output.WriteLine("label " + go.name + ": " + label.text.Replace("\n", " / "));
 			UISprite sprite = go.GetComponent<UISprite>();
 			if (sprite is UIFilledSprite filled) output.WriteLine("sprite " + go.name + ": filled " + filled.fillAmount.ToString("F2", CultureInfo.InvariantCulture));
 			else if (sprite != null && sprite.enabled) output.WriteLine("sprite " + go.name + ": " + sprite.spriteName);

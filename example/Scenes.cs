@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public const int Boot = 0, MainMenu = 1, MainMenuLow = 2, Empty = 3, FirstLevel = 4;
+	public const int Boot = 0, MainMenu = 1, MainMenuLow = 2, Empty = 3, FirstLevel = 4, LevelCount = 6, IntroCutscene = 10;
 
 	static Dictionary<string, AnimationClip> clips;
 
@@ -19,6 +19,9 @@ public static class Scenes
 		Host.RegisterScene(MainMenu, "MainMenu", BuildMainMenu);
 		Host.RegisterScene(MainMenuLow, "MainMenuLow", BuildMainMenu);
 		Host.RegisterScene(Empty, "Empty", () => { });
+		for (int i = 0; i < LevelCount; i++)
+			Host.RegisterScene(FirstLevel + i, "Level" + (i / 3 + 1) + "_" + (i % 3 + 1), BuildLevel);
+		Host.RegisterScene(IntroCutscene, "IntroCutscene", BuildIntroCutscene);
 	}
 
 	/// <summary>Resets the world and starts the program: the boot scene.</summary>
@@ -93,6 +96,30 @@ public static class Scenes
 		Add<BackButton>(Button("BackButton", panel));
 	}
 
+	static GameObject LevelButtonPrefab()
+	{
+		GameObject b = Host.Prefab("LevelButton");
+		Add<BoxCollider>(b);
+		Anim(b, "Menu_Button");
+		LevelButton level = Add<LevelButton>(b);
+		Label("Level Name", b, "");
+		Add<UISprite>(Make("Lock", b)).spriteName = "Lock";
+		level.back = Add<UISprite>(Make("Back", b));
+		level.Shuriken1 = Hidden("Shuriken1", b);
+		level.Shuriken2 = Hidden("Shuriken2", b);
+		level.Shuriken3 = Hidden("Shuriken3", b);
+		level.FreeVersion = Hidden("FreeVersion", b);
+		return b;
+	}
+
+	static UISprite Hidden(string name, GameObject parent)
+	{
+		UISprite sprite = Add<UISprite>(Make(name, parent));
+		sprite.spriteName = name;
+		sprite.enabled = false;
+		return sprite;
+	}
+
 	// ---- scenes
 
 	static void BuildBoot()
@@ -104,10 +131,12 @@ public static class Scenes
 		int levelNo = FirstLevel;
 		for (int w = 0; w < 2; w++)
 		{
-			var world = new WorldInfo();
+			var world = new WorldInfo { StarsNeedToUnlock = 3 * w };
 			for (int l = 0; l < 3; l++, levelNo++)
 			{
 				var level = new LevelInfo { levelNo = levelNo, LevelName = "Level" + (w + 1) + "_" + (l + 1), levelDesc = "Chapter " + (w + 1) + " - Level " + (l + 1), ParTime = 60 };
+				if (l == 0) level.requiredStarsToUnlock = 3 * w;
+				else level.preReqLevelNo = levelNo - 1;
 				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Orb, Amount = 10 });
 				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Kanji, Amount = 2 });
 				world.levels.Add(level);
@@ -119,6 +148,24 @@ public static class Scenes
 		Add<LoadingScreenManager>(loading).ProgressBar = Add<UILabel>(Make("ProgressBar", loading));
 		pmc.LoadingScreen = loading;
 		pmc.PauseScreen = Host.Prefab("PauseScreen");
+	}
+
+	static void BuildLevel()
+	{
+		Make("Level");
+		Add<DebugLevelName>(Label("LevelName", null, ""));
+	}
+
+	static void BuildIntroCutscene()
+	{
+		GameObject camera = Make("Main Camera", null, "MainCamera");
+		Add<Camera>(camera);
+		Add<CameraFadeComponent>(camera);
+		Add<AudioSource>(Make("MusicPlayer")).clip = new AudioClip { name = "Intro" };
+		GameObject cutscene = Make("Cutscene");
+		Anim(cutscene, "Intro_Cutscene");
+		Add<Cutscene>(cutscene).cutsceneLabel = Label("CutsceneText", cutscene, "").GetComponent<UILabel>();
+		Add<SkipButton>(Button("SkipButton", null)).isStartingCutscene = true;
 	}
 
 	static void BuildMainMenu()
@@ -138,11 +185,27 @@ public static class Scenes
 
 		mc.chapterMenu = Menu("ChapterMenu", out panel);
 		Add<StarsEarnedLabel>(Label("StarsEarned", panel, ""));
-		ShurikenButton("Chapter1Button", panel, MenuController.LevelCommand, 0);
-		ShurikenButton("Chapter2Button", panel, MenuController.LevelCommand, 1);
+		for (int w = 0; w < 2; w++)
+		{
+			GameObject b = Button("Chapter" + (w + 1) + "Button", panel);
+			b.GetComponent<UISprite>().spriteName = "Chapter_Locked";
+			Add<SoundComponent>(Make("Sound", b));
+			ChapterButton chapter = Add<ChapterButton>(b);
+			chapter.worldNumber = w;
+			chapter.MENU_COMMAND = MenuController.LevelCommand;
+			chapter.unlockParticle = Make("UnlockParticle", b);
+			Add<ParticleSystem>(chapter.unlockParticle);
+		}
 		AddBackButton(panel);
 
 		mc.levelMenu = Menu("LevelMenu", out panel);
+		MainMenuNGUI levels = Add<MainMenuNGUI>(mc.levelMenu);
+		levels.levelButtonsParent = Make("Levels", panel).transform;
+		GameObject note = Label("LevelNote", panel, "");
+		Anim(note, "Menu_Note");
+		levels.levelNote = note.GetComponent<UILabel>();
+		levels.levelButtonPrefab = LevelButtonPrefab();
+		levels.FirstCutsceneLevelNo = IntroCutscene;
 		AddBackButton(panel);
 
 		mc.settingScreen = Menu("SettingScreen", out panel);

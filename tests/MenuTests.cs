@@ -32,8 +32,6 @@ public class BootTests : GameTest
 
 public class MenuNavigationTests : GameTest
 {
-	MenuController Menu { get { return GameObject.FindWithTag("MENUCONTROLLER").GetComponent<MenuController>(); } }
-
 	[Fact]
 	public void PlayAsksForTheControlsOnceThenChaptersLevelsAndBack()
 	{
@@ -44,9 +42,9 @@ public class MenuNavigationTests : GameTest
 
 		Type("frames 35");
 		Assert.Equal(new[] { "AskControls" }, States<MenuController>());
-		Type("click VirtualGamepadButton", "click Chapter2Button", "frames 40");
+		Type("click VirtualGamepadButton", "click Chapter1Button", "frames 20");
 		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
-		Assert.Equal(1, Menu.SelectedWorld);
+		Assert.Contains("label Level Name: Chapter 1 - Level 3", Type("look"));
 
 		Type("click BackButton", "frames 30");
 		Assert.Equal(new[] { "ChapterMenu" }, States<MenuController>());
@@ -66,9 +64,8 @@ public class MenuNavigationTests : GameTest
 
 		Assert.Contains("selected: Chapter2Button", Type("key RightArrow", "look"));
 		Assert.Contains("selected: BackButton", Type("key RightArrow", "look"));
-		Type("key LeftArrow", "key Return", "frames 40");
+		Type("key LeftArrow", "key LeftArrow", "key Return", "frames 20");
 		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
-		Assert.Equal(1, Menu.SelectedWorld);
 	}
 }
 

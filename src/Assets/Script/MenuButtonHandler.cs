@@ -18,8 +18,16 @@ public class MenuButtonHandler : MonoBehaviour
 
 	public void AddButton(ButtonParent button, int index)
 	{
-		if (buttons.Contains(button))
+		int existing = buttons.IndexOf(button);
+		if (existing >= 0 && indexes[existing] == index)
 			return;
+		if (existing >= 0)
+		{
+			buttons.RemoveAt(existing);
+			indexes.RemoveAt(existing);
+			if (selected > existing)
+				selected--;
+		}
 		int at = indexes.FindLastIndex(i => i <= index) + 1;
 		buttons.Insert(at, button);
 		indexes.Insert(at, index);
