@@ -4,20 +4,20 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Collider : Component
+	public partial class Collider : Component
 	{
 		[SerializeField] bool m_Enabled = true;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		public bool isTrigger;
 	}
 
-	public class BoxCollider : Collider
+	public partial class BoxCollider : Collider
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}
 
-	public class Rigidbody : Component
+	public partial class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
@@ -29,9 +29,12 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
+		public Vector2 mainTextureOffset;
+		public int renderQueue = 2000;
+		public void SetTextureOffset(string propertyName, Vector2 offset) { if (propertyName == "_MainTex") mainTextureOffset = offset; }
 	}
 
-	public class Renderer : Component
+	public partial class Renderer : Component
 	{
 		[SerializeField] bool m_Enabled = true;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
@@ -43,6 +46,17 @@ namespace UnityEngine
 
 	public sealed class Camera : Behaviour
 	{
+		public float fieldOfView = 60f;
+
+		/// <summary>A screen point (pixels, z = distance in front of the camera) on a plain perspective camera.</summary>
+		public Vector3 ScreenToWorldPoint(Vector3 p)
+		{
+			float halfHeight = p.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			float halfWidth = halfHeight * Screen.width / Screen.height;
+			float x = (p.x / Screen.width * 2f - 1f) * halfWidth, y = (p.y / Screen.height * 2f - 1f) * halfHeight;
+			return transform.position + transform.right * x + transform.up * y + transform.forward * p.z;
+		}
+
 		/// <summary>The first enabled camera tagged MainCamera, as in Unity.</summary>
 		public static Camera main
 		{
@@ -79,7 +93,12 @@ namespace UnityEngine
 	public sealed class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public bool isPaused { get; private set; }
+		public float time { get; private set; }
+		public void Play(bool withChildren = true) { isPlaying = true; isPaused = false; }
+		public void Stop(bool withChildren = true) { isPlaying = false; isPaused = false; }
+		public void Pause(bool withChildren = true) { isPlaying = false; isPaused = true; }
+		public void Clear(bool withChildren = true) { time = 0f; }
+		public void Simulate(float t, bool withChildren = true, bool restart = true) { time = restart ? t : time + t; isPlaying = false; isPaused = true; }
 	}
 }

@@ -47,7 +47,7 @@ namespace UnityEngine
 			Log.Clear(); Exceptions.Clear();
 			building = null; pendingLevel = -1; pendingAsync = null;
 			Time.Reset(); Input.Reset(); Screen.width = 1280; Screen.height = 720;
-			Application.Reset(); PlayerPrefs.Reload();
+			Application.Reset(); PlayerPrefs.Reload(); Physics.Reset();
 		}
 
 		public static void RegisterScene(int index, string name, Action build)
@@ -93,12 +93,13 @@ namespace UnityEngine
 			Time.Advance();
 			Input.NextFrame();
 			foreach (MonoBehaviour b in Behaviours()) if (!b.started && Runs(b)) { b.started = true; Send(b, "Start"); }
-			if (Time.timeScale > 0f) Each("FixedUpdate");
+			if (Time.timeScale > 0f) { Each("FixedUpdate"); Physics.Step(); }
 			Each("Update");
 			RunInvokes();
 			RunCoroutines();
 			Animation.StepAll();
 			Each("LateUpdate");
+			Physics.Visibility();
 			GUI.BeginFrame();
 			Each("OnGUI");
 			RunDestroyQueue();
