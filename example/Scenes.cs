@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public const int Boot = 0, MainMenu = 1, MainMenuLow = 2, Empty = 3, FirstLevel = 4, LevelCount = 6, IntroCutscene = 10;
 
@@ -48,6 +48,15 @@ public static class Scenes
 	{
 		Animation a = go.AddComponent<Animation>();
 		foreach (string n in names) a.AddClip(clips[n], n);
+		return a;
+	}
+
+	/// <summary>An Animation with every clip of a model: the data file names them "model/clip".</summary>
+	public static Animation Model(GameObject go, string model)
+	{
+		Animation a = go.AddComponent<Animation>();
+		foreach (var clip in clips)
+			if (clip.Key.StartsWith(model + "/")) a.AddClip(clip.Value, clip.Key.Substring(model.Length + 1));
 		return a;
 	}
 
@@ -148,12 +157,6 @@ public static class Scenes
 		Add<LoadingScreenManager>(loading).ProgressBar = Add<UILabel>(Make("ProgressBar", loading));
 		pmc.LoadingScreen = loading;
 		pmc.PauseScreen = Host.Prefab("PauseScreen");
-	}
-
-	static void BuildLevel()
-	{
-		Make("Level");
-		Add<DebugLevelName>(Label("LevelName", null, ""));
 	}
 
 	static void BuildIntroCutscene()

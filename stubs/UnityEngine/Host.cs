@@ -323,6 +323,7 @@ namespace UnityEngine
 			{
 				if (c is Transform || c.destroyed) continue;
 				var nc = (Component)Activator.CreateInstance(c.GetType(), true);
+				InitSerialized(nc);
 				go.Attach(nc);
 				map[c] = nc;
 			}
@@ -342,6 +343,21 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (Serialized(f)) f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
 			dst.OnCloned(src);
+		}
+
+		/// <summary>As Unity's serializer does, a new component's serialized arrays, lists and
+		/// [Serializable] objects are empty ones, never null.</summary>
+		internal static void InitSerialized(Component c)
+		{
+			for (Type t = c.GetType(); t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if (!Serialized(f) || f.GetValue(c) != null || typeof(Object).IsAssignableFrom(ft) || ft == typeof(string)) continue;
+					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) || ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null)
+						f.SetValue(c, Activator.CreateInstance(ft));
+				}
 		}
 
 		static bool Serialized(FieldInfo f)

@@ -1,0 +1,137 @@
+// A level scene: the player prefab (JOBS.md S0), the camera and its target, the HUD objects that the
+// player's brain finds, and one of each level object that the player's jobs need.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static T Add<T>(string name, GameObject parent = null, string tag = null) where T : Component
+	{
+		return Make(name, parent, tag).AddComponent<T>();
+	}
+
+	static GameObject Box(string name, string tag, Vector3 position, Vector3 size, int layer = 0)
+	{
+		GameObject box = Make(name, null, tag);
+		box.layer = layer;
+		box.transform.position = position;
+		box.transform.localScale = size;
+		box.AddComponent<BoxCollider>();
+		box.AddComponent<MeshRenderer>();
+		return box;
+	}
+
+	/// <summary>MainPlayer with PlayerAvatar (the brains and their components) and the ixveto model.</summary>
+	public static GameObject Player(Vector3 position)
+	{
+		GameObject main = Make("MainPlayer");
+		main.transform.position = position;
+		Add<ParticleSystem>("Particle_Prefab_Ixveto_Smoke", main);
+
+		GameObject avatar = Make("PlayerAvatar", main, "PLAYER");
+		avatar.layer = 8;
+		CharacterController controller = avatar.AddComponent<CharacterController>();
+		controller.radius = 0.4f;
+		controller.height = 1.8f;
+		controller.center = new Vector3(0, 0.9f, 0);
+		avatar.AddComponent<CharacterControllerNavigation>();
+		avatar.AddComponent<RootMotionController>();
+		avatar.AddComponent<MoveWithPlatform>();
+		CombatComponent combat = avatar.AddComponent<CombatComponent>();
+		combat.m_nearCombatDistance = 2.5f;
+		combat.m_mediumCombatDistance = 7f;
+		combat.m_currentWeaponSphereRadius = 1f;
+		combat.m_currentWeaponSphereOffsetLeft = new Vector3(-1, 1, 0);
+		combat.m_currentWeaponSphereOffsetRight = new Vector3(1, 1, 0);
+		avatar.AddComponent<DamageComponent>().currentDamage = 100;
+		avatar.AddComponent<HitComponent>().hitPoint = 3;
+		avatar.AddComponent<PlayerExtrinsicEventsManager>();
+		avatar.AddComponent<Component_Interaction>();
+		avatar.AddComponent<MainPlayerScoreComponent>();
+		avatar.AddComponent<DestroyerComponent>();
+		avatar.AddComponent<DebugTimeController>();
+		avatar.AddComponent<ShrinkTimeComponent>();
+		avatar.AddComponent<SlotSystemComponent>();
+		avatar.AddComponent<TimeController>();
+		ObjectPool pool = avatar.AddComponent<ObjectPool>();
+		pool.objectPrefabs = new[] { Host.Prefab("Shuriken") };
+		PlayerActionsBrain brain = avatar.AddComponent<PlayerActionsBrain>();
+		avatar.AddComponent<PlayerControlEventsBrain>();
+
+		GameObject model = Make("ixveto", avatar);
+		Model(model, "ixveto");
+		model.AddComponent<ParticlesInterface>();
+		model.AddComponent<SoundInterface>().soundComponent = model.AddComponent<SoundComponent>();
+		model.AddComponent<TrailInterface>();
+		WeaponEnabledManagerComponent weapons = model.AddComponent<WeaponEnabledManagerComponent>();
+		weapons.m_weaponOwnerGameObject = avatar;
+		weapons.weaponCollisionComponentLeft = Weapon("WeaponLeft", model, CombatComponent.Direction.Left);
+		weapons.weaponCollisionComponentRight = Weapon("WeaponRight", model, CombatComponent.Direction.Right);
+		model.AddComponent<AnimationEventsManagerComponent>();
+		model.AddComponent<ShrinkTimeInterface>();
+		Add<TrailRenderer>("Trail", model);
+		model.AddComponent<SkinnedMeshRenderer>();
+		Make("ixveto", model).AddComponent<SkinnedMeshRenderer>();
+		Add<InteractiveCloth>("koru_cloth", model);
+
+		GameObject hand = Chain(model, "Bip001", "Bip001 Spine", "Bip001 Spine1", "Bip001 L Clavicle", "Bip001 L UpperArm", "Bip001 L Forearm", "Bip001 L Hand");
+		brain.kusari_gama_game_objects_array = new GameObject[5];
+		for (int i = 1; i <= 5; i++) brain.kusari_gama_game_objects_array[i - 1] = hand = Make("Bip001 Kusarigama" + i, hand);
+		brain.kusari_gama_skinned_mesh_renderer_ = Add<SkinnedMeshRenderer>("kusarigama", model);
+		GameObject rightHand = Chain(model.transform.Find("Bip001/Bip001 Spine/Bip001 Spine1").gameObject, "Bip001 R Clavicle", "Bip001 R UpperArm", "Bip001 R Forearm", "Bip001 R Hand");
+		GameObject prop = Make("Bip001 Prop1", rightHand);
+		Add<ParticleSystem>("Particle_Prefab_SwordClash", prop);
+		Add<ParticleSystem>("Particle_Prefab_RunAttack_Sparkle", prop);
+		Make("Scroll_End", rightHand).SetActive(false);
+
+		Make("root_motion", avatar);
+		Add<ParticleSystem>("Particle_Prefab_Ixveto_Wallslide", Make("ParticlesObject", avatar));
+		return main;
+	}
+
+	static WeaponCollisionComponent Weapon(string name, GameObject parent, CombatComponent.Direction direction)
+	{
+		WeaponCollisionComponent weapon = Add<WeaponCollisionComponent>(name, parent);
+		weapon.m_direction = direction;
+		weapon.enabled = false;
+		return weapon;
+	}
+
+	static GameObject Chain(GameObject parent, params string[] names)
+	{
+		foreach (string name in names)
+		{
+			Transform t = parent.transform.Find(name);
+			parent = t != null ? t.gameObject : Make(name, parent);
+		}
+		return parent;
+	}
+
+	static void BuildLevel()
+	{
+		Make("Level");
+		Add<CheckpointSystemComponent>("CheckpointSystem");
+		Add<Moga_ControllerManager>("MogaControllerManager");
+
+		PlayerFollowerComponent target = Add<PlayerFollowerComponent>("MainCameraTarget");
+		GameObject camera = Make("MainCamera", null, "MainCamera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraFadeComponent>();
+		MainCameraComponent follow = camera.AddComponent<MainCameraComponent>();
+		follow.m_mainCameraTraget = target;
+		follow.m_moveSpeed = 10;
+
+		GameObject hud = Make("LevelPlayerHUD", null, "LEVELPLAYERHUD");
+		Add<DebugLevelName>(Label("LevelName", hud, ""));
+		Add<LevelTimeManager>(Label("Timer", hud, "00:00:0"));
+		Add<OrbCounterComponent>(Label("OrbCounter", hud, "0%")).tag = "ORBCOUNTER";
+		GameObject kanji = Make("Kanji1", hud, "KANJILIGHTER");
+		kanji.AddComponent<UISprite>().spriteName = "kanji_hud_off";
+		UISprite kanji2 = Add<UISprite>("Kanji2", hud);
+		kanji2.spriteName = "kanji_hud_off";
+		kanji.AddComponent<KanjiLighter>().Kanji2 = kanji2;
+
+		Player(new Vector3(0, 0, 0));
+		Box("Ground", "GROUND", new Vector3(0, -0.5f, 0), new Vector3(60, 1, 4));
+		Box("Wall", "WALL", new Vector3(14, 5, 0), new Vector3(1, 10, 4));
+	}
+}
