@@ -236,9 +236,9 @@ namespace UnityEngine
 				{
 					case WrapMode.Loop:
 					case WrapMode.PingPong:
-						Fire(s, prev, len, false);
+						Fire(s, prev, len, true);
 						now -= len;
-						while (now >= len && len > 0f) { Fire(s, 0f, len, false); now -= len; }
+						while (now >= len && len > 0f) { Fire(s, 0f, len, true); now -= len; }
 						Fire(s, 0f, now, false);
 						s.time = now;
 						break;

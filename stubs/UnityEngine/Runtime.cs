@@ -56,6 +56,12 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>The device: its model comes from the setting UNITY_DEVICE_MODEL (default "PC").</summary>
+	public static class SystemInfo
+	{
+		public static string deviceModel { get { return Environment.GetEnvironmentVariable("UNITY_DEVICE_MODEL") ?? "PC"; } }
+	}
+
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application

@@ -48,6 +48,15 @@ public class GameSetting : MonoBehaviour
 		return glm.Worlds[0].levels.Exists(level => level.levelNo == levelNo);
 	}
 
+	// The device the game runs on: a TV box or console plays with its gamepad.
+	void Awake()
+	{
+		string model = SystemInfo.deviceModel.ToUpper();
+		isNvidiaShield = model.Contains("SHIELD");
+		isGameStick = model.Contains("GAMESTICK");
+		isFireTv = model.StartsWith("AMAZON AFT");
+	}
+
 	public static bool IsVirtualGamepad()
 	{
 		return virtualGamepad;
