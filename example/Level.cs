@@ -106,6 +106,17 @@ public static partial class Scenes
 		return parent;
 	}
 
+	// What each level holds beside the common part: Level1_1 the player's moves, Level1_2 the enemies,
+	// Level1_3 the level objects, chapter 2 the arena waves.
+	static partial void EnemyLevel();
+	static partial void ObjectsLevel();
+	static partial void ArenaLevel();
+
+	static void PlayerLevel()
+	{
+		Box("Wall", "WALL", new Vector3(14, 5, 0), new Vector3(1, 10, 4));
+	}
+
 	static void BuildLevel()
 	{
 		Make("Level");
@@ -132,6 +143,5 @@ public static partial class Scenes
 
 		Player(new Vector3(0, 0, 0));
 		Box("Ground", "GROUND", new Vector3(0, -0.5f, 0), new Vector3(60, 1, 4));
-		Box("Wall", "WALL", new Vector3(14, 5, 0), new Vector3(1, 10, 4));
 	}
 }

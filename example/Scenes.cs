@@ -19,8 +19,12 @@ public static partial class Scenes
 		Host.RegisterScene(MainMenu, "MainMenu", BuildMainMenu);
 		Host.RegisterScene(MainMenuLow, "MainMenuLow", BuildMainMenu);
 		Host.RegisterScene(Empty, "Empty", () => { });
+		Action[] levels = { PlayerLevel, () => EnemyLevel(), () => ObjectsLevel(), () => ArenaLevel(), () => ArenaLevel(), () => ArenaLevel() };
 		for (int i = 0; i < LevelCount; i++)
-			Host.RegisterScene(FirstLevel + i, "Level" + (i / 3 + 1) + "_" + (i % 3 + 1), BuildLevel);
+		{
+			Action level = levels[i];
+			Host.RegisterScene(FirstLevel + i, "Level" + (i / 3 + 1) + "_" + (i % 3 + 1), () => { BuildLevel(); level(); });
+		}
 		Host.RegisterScene(IntroCutscene, "IntroCutscene", BuildIntroCutscene);
 	}
 
