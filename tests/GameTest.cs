@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,8 +13,18 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
 
+	// The game's static fields as a new process has them (each test is a new start of the program).
+	static readonly Dictionary<FieldInfo, object> statics = typeof(PauseMenuController).Assembly.GetTypes()
+		.Where(t => !t.ContainsGenericParameters)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly)
+		.ToDictionary(f => f, f => Copy(f.GetValue(null)));
+
+	static object Copy(object value) { return value is Array a ? a.Clone() : value; }
+
 	protected GameTest()
 	{
+		foreach (var s in statics) s.Key.SetValue(null, Copy(s.Value));
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefsFile);
 		Host.Output = null;
 	}
@@ -21,6 +33,16 @@ public abstract class GameTest : IDisposable
 	protected void Start(int frames = 5)
 	{
 		Scenes.Start();
+		Host.Frame(frames);
+	}
+
+	/// <summary>Starts the program and loads a level of the catalogue the way the level buttons do
+	/// (PauseMenuController.CurrentLevel), then runs the frames that load it.</summary>
+	protected void Level(int world, int level, int frames = 10)
+	{
+		Start();
+		var gc = GameObject.FindWithTag("GAMECONTROLLER");
+		gc.GetComponent<PauseMenuController>().CurrentLevel = gc.GetComponent<GameLevelManager>().Worlds[world].levels[level];
 		Host.Frame(frames);
 	}
 
@@ -39,6 +61,7 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
+		Environment.SetEnvironmentVariable("UNITY_DEVICE_MODEL", null);
 		Assert.Empty(Host.Exceptions);
 		File.Delete(prefsFile);
 	}
