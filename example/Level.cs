@@ -83,7 +83,7 @@ public static partial class Scenes
 		Add<ParticleSystem>("Particle_Prefab_RunAttack_Sparkle", prop);
 		Make("Scroll_End", rightHand).SetActive(false);
 
-		Make("root_motion", avatar);
+		Make("root_motion", model);
 		Add<ParticleSystem>("Particle_Prefab_Ixveto_Wallslide", Make("ParticlesObject", avatar));
 		return main;
 	}
@@ -114,7 +114,59 @@ public static partial class Scenes
 
 	static void PlayerLevel()
 	{
+		Checkpoint(new Vector3(0, 1, 0), true);
+		Checkpoint(new Vector3(8, 1, 0), false);
 		Box("Wall", "WALL", new Vector3(14, 5, 0), new Vector3(1, 10, 4));
+		JumpPad(new Vector3(-8, 0.25f, 0), new Vector3(-9, 5, 0));
+		Box("LedgeWall", "WALL", new Vector3(-18, 2, 0), new Vector3(2, 4, 4));
+		Box("LedgeTop", "GROUND", new Vector3(-22, 3.75f, 0), new Vector3(10, 0.5f, 4));
+		Edge(new Vector3(-17, 4, 0), EdgeComponent.EdgeDirection.right, EdgeComponent.EdgeType.wallEdge);
+		MovingComponent lift = Box("Lift", "MOVING", new Vector3(-32, 0.25f, 0), new Vector3(4, 0.5f, 4)).AddComponent<MovingComponent>();
+		lift.m_moveVector = new Vector3(0, 3, 0);
+		lift.m_speed = 2;
+		lift.m_delay = 1;
+	}
+
+	public static Checkpoint Checkpoint(Vector3 position, bool levelStart)
+	{
+		GameObject c = Make(levelStart ? "StartCheckpoint" : "Checkpoint");
+		c.transform.position = position;
+		c.transform.localScale = new Vector3(1, 2, 4);
+		c.AddComponent<BoxCollider>().isTrigger = true;
+		Checkpoint checkpoint = c.AddComponent<Checkpoint>();
+		checkpoint.StartLevelCheckpoint = levelStart;
+		return checkpoint;
+	}
+
+	/// <summary>A jump pad: its trigger runs JumpPadOnTriggerEnterScript; it throws the player toward its DirectionPoint.</summary>
+	public static JumpPad JumpPad(Vector3 position, Vector3 directionPoint)
+	{
+		GameObject pad = Make("JumpPad");
+		pad.transform.position = position;
+		pad.transform.localScale = new Vector3(2, 0.5f, 4);
+		pad.AddComponent<BoxCollider>().isTrigger = true;
+		JumpPad jumpPad = pad.AddComponent<JumpPad>();
+		jumpPad.normal_jump_speed_ = 20;
+		TriggerComponent trigger = pad.AddComponent<TriggerComponent>();
+		trigger.m_playerCollisionEnabled = true;
+		trigger.m_onEnterScript = pad.AddComponent<JumpPadOnTriggerEnterScript>();
+		Make("DirectionPoint", pad).transform.position = directionPoint;
+		GameObject model = Make("JumpPadModel", pad);
+		Anim(model, "JumpPad_Push");
+		model.AddComponent<SoundComponent>();
+		return jumpPad;
+	}
+
+	public static EdgeComponent Edge(Vector3 position, EdgeComponent.EdgeDirection direction, EdgeComponent.EdgeType type)
+	{
+		GameObject e = Make("Edge", null, "EDGE");
+		e.transform.position = position;
+		e.AddComponent<BoxCollider>().isTrigger = true;
+		EdgeComponent edge = e.AddComponent<EdgeComponent>();
+		edge.m_edgeDirection = direction;
+		edge.m_edgeType = type;
+		edge.m_enabled = true;
+		return edge;
 	}
 
 	static void BuildLevel()

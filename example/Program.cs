@@ -95,7 +95,7 @@ public static class Shell
 		GameObject fade = GameObject.Find("iTween Camera Fade");
 		if (fade != null) output.WriteLine("camera fade " + fade.GetComponent<iTween>().amount.ToString("F2", CultureInfo.InvariantCulture));
 		GameObject player = GameObject.FindWithTag("PLAYER");
-		if (player != null) output.WriteLine("player at " + player.transform.position + " facing " + (player.transform.forward.x < 0 ? "left" : "right"));
+		if (player != null) output.WriteLine("player at " + player.transform.position + " facing " + (player.transform.right.x < 0 ? "left" : "right"));
 		foreach (AIBehaviour brain in UnityEngine.Object.FindObjectsOfType(typeof(AIBehaviour)))
 			output.WriteLine(brain.GetType().Name + " states: " + string.Join(", ", ActiveStates(brain)));
 		var buttons = new List<string>();

@@ -33,6 +33,8 @@ namespace UnityEngine
 		public float length;
 		public WrapMode wrapMode;
 		public float frameRate = 30f;
+		/// <summary>The clip's one curve: how far it moves the model's "root_motion" bone (local space) over its length.</summary>
+		internal Vector3 rootMotion;
 		readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
 
 		public AnimationEvent[] events
@@ -44,7 +46,7 @@ namespace UnityEngine
 		public void AddEvent(AnimationEvent evt) { eventList.Add(evt); eventList.Sort((a, b) => a.time.CompareTo(b.time)); }
 
 		/// <summary>Host side: reads the game's clip data file, one clip a line:
-		/// <c>name length wrapMode [time:function[:argument]]...</c>; '#' starts a comment.</summary>
+		/// <c>name length wrapMode [motion:x,y,z] [time:function[:argument]]...</c>; '#' starts a comment.</summary>
 		public static Dictionary<string, AnimationClip> ReadAll(string path)
 		{
 			var clips = new Dictionary<string, AnimationClip>();
@@ -62,6 +64,12 @@ namespace UnityEngine
 				foreach (string e in f.Skip(3))
 				{
 					string[] p = e.Split(new[] { ':' }, 3);
+					if (p[0] == "motion")
+					{
+						float[] m = p[1].Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+						clip.rootMotion = new Vector3(m[0], m[1], m[2]);
+						continue;
+					}
 					var evt = new AnimationEvent { time = float.Parse(p[0], CultureInfo.InvariantCulture), functionName = p[1] };
 					if (p.Length > 2)
 					{
@@ -153,7 +161,7 @@ namespace UnityEngine
 			var copy = clip;
 			if (clip.name != newName)
 			{
-				copy = new AnimationClip { name = newName, length = clip.length, wrapMode = clip.wrapMode, events = clip.events };
+				copy = new AnimationClip { name = newName, length = clip.length, wrapMode = clip.wrapMode, events = clip.events, rootMotion = clip.rootMotion };
 			}
 			clips.RemoveAll(c => c.name == newName);
 			states.Remove(newName);
@@ -221,7 +229,27 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Host.Live().ToList())
 				foreach (Animation a in go.GetComponents<Animation>())
-					if (a.enabled && go.activeInHierarchy) a.Step(Time.deltaTime);
+					if (a.enabled && go.activeInHierarchy) { a.Step(Time.deltaTime); a.MoveRoot(); }
+		}
+
+		/// <summary>The top playing state's clip moves the "root_motion" bone below the Animation, if it has that curve.</summary>
+		void MoveRoot()
+		{
+			AnimationState top = states.Values.Where(s => s.enabled && s.clip.rootMotion != Vector3.zero).OrderByDescending(s => s.weight).FirstOrDefault();
+			if (top == null) return;
+			Transform root = FindBone(transform, "root_motion");
+			if (root != null) root.localPosition = top.clip.rootMotion * Mathf.Clamp01(top.normalizedTime);
+		}
+
+		static Transform FindBone(Transform t, string name)
+		{
+			foreach (Transform c in t.children)
+			{
+				if (c.gameObject.name == name) return c;
+				Transform found = FindBone(c, name);
+				if (found != null) return found;
+			}
+			return null;
 		}
 
 		void Step(float dt)
