@@ -84,7 +84,9 @@ public static partial class Scenes
 		Make("Scroll_End", rightHand).SetActive(false);
 
 		Make("root_motion", model);
-		Add<ParticleSystem>("Particle_Prefab_Ixveto_Wallslide", Make("ParticlesObject", avatar));
+		GameObject particles = Make("ParticlesObject", avatar);
+		foreach (string p in new[] { "Particle_Prefab_Ixveto_Wallslide", "Particle_Prefab_ixveto_Dive_02", "ParticleSystem_AirDash_test_03", "ParticleSystem_AirDash_test_03_-x" })
+			Add<ParticleSystem>(p, particles);
 		return main;
 	}
 
@@ -192,6 +194,14 @@ public static partial class Scenes
 		UISprite kanji2 = Add<UISprite>("Kanji2", hud);
 		kanji2.spriteName = "kanji_hud_off";
 		kanji.AddComponent<KanjiLighter>().Kanji2 = kanji2;
+
+		GameObject pad = Make("VirtualGamepad", Make("LevelRequirements"), "VIRTUALCONTROLLER");
+		VirtualGamepad gamepad = pad.AddComponent<VirtualGamepad>();
+		Add<Camera>("Camera", pad);
+		gamepad.left = Add<UISprite>("Left", pad);
+		gamepad.right = Add<UISprite>("Right", pad);
+		gamepad.attack = Add<UISprite>("Attack", pad);
+		gamepad.jump = Add<UISprite>("Jump", pad);
 
 		Player(new Vector3(0, 0, 0));
 		Box("Ground", "GROUND", new Vector3(0, -0.5f, 0), new Vector3(60, 1, 4));
