@@ -26,6 +26,7 @@ public abstract class GameTest : IDisposable
 	{
 		foreach (var s in statics) s.Key.SetValue(null, Copy(s.Value));
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefsFile);
+		Host.Reset();
 		Host.Output = null;
 	}
 
@@ -41,6 +42,11 @@ public abstract class GameTest : IDisposable
 	protected void Level(int world, int level, int frames = 10)
 	{
 		Start();
+		Load(world, level, frames);
+	}
+
+	protected void Load(int world, int level, int frames = 10)
+	{
 		var gc = GameObject.FindWithTag("GAMECONTROLLER");
 		gc.GetComponent<PauseMenuController>().CurrentLevel = gc.GetComponent<GameLevelManager>().Worlds[world].levels[level];
 		Host.Frame(frames);

@@ -1,10 +1,20 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
+/// <summary>The player by the gamepad (a SHIELD reads the Input Manager buttons), in Level1_1.</summary>
 public class PlayerTests : GameTest
 {
 	public PlayerTests() { Environment.SetEnvironmentVariable("UNITY_DEVICE_MODEL", "SHIELD"); }
+
+	static Vector3 Position { get { return PlayerActionsBrain.main_.transform.position; } }
+
+	static void Place(float x, float y)
+	{
+		PlayerActionsBrain.main_.transform.parent.position = new Vector3(x, y, 0);
+		Host.Frame(20);
+	}
 
 	[Fact]
 	public void RunsRightByTheGamepadAndStops()
@@ -14,6 +24,129 @@ public class PlayerTests : GameTest
 		Assert.Contains("Run", States<PlayerActionsBrain>());
 		Type("release JOYSTICK_01_Right", "frames 30");
 		Assert.Contains("Stand", States<PlayerActionsBrain>());
-		Assert.InRange(PlayerActionsBrain.main_.transform.position.x, 3f, 6f);
+		Assert.InRange(Position.x, 3f, 6f);
+	}
+
+	[Fact]
+	public void JumpsTwiceInTheAirAndLands()
+	{
+		Level(0, 0);
+		Type("key JOYSTICK_01_Jump", "frames 8");
+		Assert.Contains("FirstJumpGoingUp", States<PlayerActionsBrain>());
+		float firstHeight = Position.y;
+		Type("key JOYSTICK_01_Jump", "frames 10");
+		Assert.Contains("SecondJumpGoingUp", States<PlayerActionsBrain>());
+		Assert.True(Position.y > firstHeight + 1f);
+		Type("frames 90");
+		Assert.Contains("StandParent", States<PlayerActionsBrain>());
+		Assert.InRange(Position.y, -0.01f, 0.3f);
+	}
+
+	[Fact]
+	public void DashesInTheAirThenDivesToTheGround()
+	{
+		Level(0, 0);
+		Type("key JOYSTICK_01_Jump", "frames 10", "key JOYSTICK_01_AirDash", "frames 3");
+		Assert.Contains("AirDash", States<PlayerActionsBrain>());
+		Type("frames 10");
+		Assert.True(Position.x > 2f);
+
+		Type("frames 60", "key JOYSTICK_01_Jump", "frames 15", "press JOYSTICK_01_Down", "key JOYSTICK_01_Attack", "release JOYSTICK_01_Down");
+		Assert.Contains("DiveParent", States<PlayerActionsBrain>());
+		Type("frames 30");
+		Assert.Contains("DiveNormalAttackCanCancel", States<PlayerActionsBrain>());
+		Assert.InRange(Position.y, -0.01f, 0.3f);
+	}
+
+	[Fact]
+	public void SlidesDownAWallAndJumpsOffIt()
+	{
+		Level(0, 0);
+		Place(12, 0);
+		Type("press JOYSTICK_01_Right", "frames 5", "release JOYSTICK_01_Right", "key JOYSTICK_01_Jump", "frames 25");
+		Assert.Contains("WallSlide", States<PlayerActionsBrain>());
+		Type("key JOYSTICK_01_Jump", "frames 8");
+		Assert.Contains("WallJumpGoingUp", States<PlayerActionsBrain>());
+		Assert.True(PlayerActionsBrain.main_.Get_direction() == CommonTypes.DirectionEnum.LEFT);
+		Assert.True(Position.x < 12.5f);
+	}
+
+	[Fact]
+	public void HangsOnAWallEdgeAndClimbsOnTop()
+	{
+		Level(0, 0);
+		Place(-15, 0);
+		Type("press JOYSTICK_01_Left", "frames 5", "key JOYSTICK_01_Jump", "frames 40", "release JOYSTICK_01_Left", "frames 30", "key JOYSTICK_01_Jump", "frames 40");
+		Assert.Contains("WallEdgeHangControlsEnabled", States<PlayerActionsBrain>());
+		Type("key JOYSTICK_01_Jump", "frames 60");
+		Assert.Contains("Stand", States<PlayerActionsBrain>());
+		Assert.InRange(Position.y, 3.9f, 4.2f);
+		Assert.True(Position.x < -17f);
+	}
+
+	[Fact]
+	public void TheJumpPadThrowsThePlayerUpward()
+	{
+		Level(0, 0);
+		Type("press JOYSTICK_01_Left", "frames 45", "release JOYSTICK_01_Left", "frames 15");
+		Assert.Contains("JumpPadAction", States<PlayerActionsBrain>());
+		Assert.True(Position.y > 3f);
+	}
+
+	[Fact]
+	public void AttacksInACombo()
+	{
+		Level(0, 0);
+		Type("key JOYSTICK_01_Attack", "frames 3");
+		Assert.Contains("CombatStandNearNormalAttack01", States<PlayerActionsBrain>());
+		Type("frames 60", "key JOYSTICK_01_Attack", "frames 3");
+		Assert.Contains("CombatStandNearNormalAttack02", States<PlayerActionsBrain>());
+		Type("frames 90");
+		Assert.Contains("Stand", States<PlayerActionsBrain>());
+	}
+
+	[Fact]
+	public void TheDebugKeysChangeTheTimeScale()
+	{
+		Level(0, 0);
+		Type("key LeftBracket", "key LeftBracket");
+		Assert.Equal(0.6f, Time.timeScale, 3);
+		Type("key RightBracket");
+		Assert.Equal(0.8f, Time.timeScale, 3);
+	}
+}
+
+/// <summary>The player by touch: gestures, then the virtual gamepad (a phone, the saved choice).</summary>
+public class PlayerTouchTests : GameTest
+{
+	static string[] States() { return States<PlayerActionsBrain>(); }
+
+	[Fact]
+	public void HoldRunsTapAttacksSwipesJumpAndDive()
+	{
+		Start();
+		Type("click PlayButton", "frames 40", "click GesturesButton");
+		Load(0, 0);
+		Type("touch 1 1000 300", "frames 20");
+		Assert.Contains("Run", States());
+		Type("lift 1", "frames 20", "touch 1 1000 300", "lift 1", "frames 2");
+		Assert.Contains("CombatStandNearNormalAttack01", States());
+		Type("frames 60", "touch 1 600 300", "move 1 610 500", "lift 1", "frames 5");
+		Assert.Contains("FirstJumpGoingUp", States());
+		Type("touch 1 800 300", "move 1 810 100", "lift 1");
+		Assert.Contains("DiveParent", States());
+	}
+
+	[Fact]
+	public void TheVirtualGamepadsZonesRunJumpAndAttack()
+	{
+		Level(0, 0);
+		Assert.Contains("VirtualGamepadState", States<PlayerControlEventsBrain>());
+		Type("touch 1 250 200", "frames 20");
+		Assert.Contains("Run", States());
+		Type("lift 1", "frames 30", "touch 1 1200 200", "frames 3");
+		Assert.Contains("FirstJumpGoingUp", States());
+		Type("lift 1", "frames 60", "touch 1 1000 200", "lift 1");
+		Assert.Contains("CombatStandNearNormalAttack01", States());
 	}
 }
