@@ -32,7 +32,6 @@ public static partial class Scenes
 		CharacterController controller = avatar.AddComponent<CharacterController>();
 		controller.radius = 0.4f;
 		controller.height = 1.8f;
-		controller.center = new Vector3(0, 0.9f, 0);
 		avatar.AddComponent<CharacterControllerNavigation>();
 		avatar.AddComponent<RootMotionController>();
 		avatar.AddComponent<MoveWithPlatform>();
@@ -123,7 +122,10 @@ public static partial class Scenes
 		Box("LedgeWall", "WALL", new Vector3(-18, 2, 0), new Vector3(2, 4, 4));
 		Box("LedgeTop", "GROUND", new Vector3(-22, 3.75f, 0), new Vector3(10, 0.5f, 4));
 		Edge(new Vector3(-17, 4, 0), EdgeComponent.EdgeDirection.right, EdgeComponent.EdgeType.wallEdge);
-		MovingComponent lift = Box("Lift", "MOVING", new Vector3(-32, 0.25f, 0), new Vector3(4, 0.5f, 4)).AddComponent<MovingComponent>();
+		GameObject liftObject = Make("Lift", null, "MOVING");
+		liftObject.transform.position = new Vector3(-32, 0.25f, 0);
+		liftObject.AddComponent<BoxCollider>().size = new Vector3(4, 0.5f, 4);
+		MovingComponent lift = liftObject.AddComponent<MovingComponent>();
 		lift.m_moveVector = new Vector3(0, 3, 0);
 		lift.m_speed = 2;
 		lift.m_delay = 1;
@@ -203,7 +205,7 @@ public static partial class Scenes
 		gamepad.attack = Add<UISprite>("Attack", pad);
 		gamepad.jump = Add<UISprite>("Jump", pad);
 
-		Player(new Vector3(0, 0, 0));
+		Player(new Vector3(0, 0.9f, 0));
 		Box("Ground", "GROUND", new Vector3(0, -0.5f, 0), new Vector3(60, 1, 4));
 	}
 }

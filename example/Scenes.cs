@@ -41,7 +41,11 @@ public static partial class Scenes
 	public static GameObject Make(string name, GameObject parent = null, string tag = null)
 	{
 		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
+		if (parent != null)
+		{
+			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
+		}
 		if (tag != null) go.tag = tag;
 		return go;
 	}

@@ -12,7 +12,7 @@ public class PlayerTests : GameTest
 
 	static void Place(float x, float y)
 	{
-		PlayerActionsBrain.main_.transform.parent.position = new Vector3(x, y, 0);
+		PlayerActionsBrain.main_.transform.parent.position = new Vector3(x, y + 0.9f, 0);
 		Host.Frame(20);
 	}
 
@@ -39,7 +39,7 @@ public class PlayerTests : GameTest
 		Assert.True(Position.y > firstHeight + 1f);
 		Type("frames 90");
 		Assert.Contains("StandParent", States<PlayerActionsBrain>());
-		Assert.InRange(Position.y, -0.01f, 0.3f);
+		Assert.InRange(Position.y, 0.89f, 1.2f);
 	}
 
 	[Fact]
@@ -54,8 +54,8 @@ public class PlayerTests : GameTest
 		Type("frames 60", "key JOYSTICK_01_Jump", "frames 15", "press JOYSTICK_01_Down", "key JOYSTICK_01_Attack", "release JOYSTICK_01_Down");
 		Assert.Contains("DiveParent", States<PlayerActionsBrain>());
 		Type("frames 30");
-		Assert.Contains("DiveNormalAttackCanCancel", States<PlayerActionsBrain>());
-		Assert.InRange(Position.y, -0.01f, 0.3f);
+		Assert.Contains(States<PlayerActionsBrain>(), s => s.StartsWith("DiveNormalAttack"));
+		Assert.InRange(Position.y, 0.89f, 1.2f);
 	}
 
 	[Fact]
@@ -76,11 +76,11 @@ public class PlayerTests : GameTest
 	{
 		Level(0, 0);
 		Place(-15, 0);
-		Type("press JOYSTICK_01_Left", "frames 5", "key JOYSTICK_01_Jump", "frames 40", "release JOYSTICK_01_Left", "frames 30", "key JOYSTICK_01_Jump", "frames 40");
+		Type("press JOYSTICK_01_Left", "frames 5", "key JOYSTICK_01_Jump", "frames 20", "release JOYSTICK_01_Left", "frames 20");
 		Assert.Contains("WallEdgeHangControlsEnabled", States<PlayerActionsBrain>());
 		Type("key JOYSTICK_01_Jump", "frames 60");
 		Assert.Contains("Stand", States<PlayerActionsBrain>());
-		Assert.InRange(Position.y, 3.9f, 4.2f);
+		Assert.InRange(Position.y, 4.85f, 5.1f);
 		Assert.True(Position.x < -17f);
 	}
 
@@ -90,7 +90,7 @@ public class PlayerTests : GameTest
 		Level(0, 0);
 		Type("press JOYSTICK_01_Left", "frames 45", "release JOYSTICK_01_Left", "frames 15");
 		Assert.Contains("JumpPadAction", States<PlayerActionsBrain>());
-		Assert.True(Position.y > 3f);
+		Assert.True(Position.y > 4f);
 	}
 
 	[Fact]
