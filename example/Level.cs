@@ -55,6 +55,14 @@ public static partial class Scenes
 		pool.objectPrefabs = new[] { Host.Prefab("Shuriken") };
 		PlayerActionsBrain brain = avatar.AddComponent<PlayerActionsBrain>();
 		avatar.AddComponent<PlayerControlEventsBrain>();
+		avatar.AddComponent<PlayerHitComponentOnHitScript>();
+		avatar.GetComponent<HitComponent>().on_hit_script_ = avatar.GetComponent<PlayerHitComponentOnHitScript>();
+		GameObject managers = Make("Managers", avatar);
+		managers.AddComponent<Managers>();
+		GameObject music = Make("MusicsManager", managers);
+		music.AddComponent<AudioSource>().clip = new AudioClip { name = "LevelMusic" };
+		music.AddComponent<AudioLowPassFilter>();
+		music.AddComponent<MusicsManager>();
 
 		GameObject model = Make("ixveto", avatar);
 		Model(model, "ixveto");
@@ -122,6 +130,10 @@ public static partial class Scenes
 		Box("LedgeWall", "WALL", new Vector3(-18, 2, 0), new Vector3(2, 4, 4));
 		Box("LedgeTop", "GROUND", new Vector3(-22, 3.75f, 0), new Vector3(10, 0.5f, 4));
 		Edge(new Vector3(-17, 4, 0), EdgeComponent.EdgeDirection.right, EdgeComponent.EdgeType.wallEdge);
+		GameObject spikes = Box("Spikes", "Untagged", new Vector3(-24, 4.25f, 0), new Vector3(1, 0.5f, 4));
+		spikes.collider.isTrigger = true;
+		spikes.AddComponent<DamageComponent>();
+		spikes.AddComponent<EnvironmentWeapon_HitThenRespawn>().m_damagePerHit = 1;
 		GameObject liftObject = Make("Lift", null, "MOVING");
 		liftObject.transform.position = new Vector3(-32, 0.25f, 0);
 		liftObject.AddComponent<BoxCollider>().size = new Vector3(4, 0.5f, 4);
@@ -187,7 +199,22 @@ public static partial class Scenes
 		follow.m_mainCameraTraget = target;
 		follow.m_moveSpeed = 10;
 
+		// NGUI's screens stand far from the level, where their colliders meet nothing of it.
 		GameObject hud = Make("LevelPlayerHUD", null, "LEVELPLAYERHUD");
+		hud.transform.position = UIPosition;
+		Add<Camera>("Camera", hud);
+		PlayerHUDComponent hp = hud.AddComponent<PlayerHUDComponent>();
+		hp.player_hud_hp_node_game_objects_array_ = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject node = Make("HPNode" + (i + 1), hud);
+			node.AddComponent<UISprite>().spriteName = "hp_node";
+			TweenAlpha fade = node.AddComponent<TweenAlpha>();
+			fade.duration = 0.5f;
+			fade.enabled = false;
+			hp.player_hud_hp_node_game_objects_array_[i] = node;
+		}
+		Add<PauseGameButton>(Button("PauseButton", hud));
 		Add<DebugLevelName>(Label("LevelName", hud, ""));
 		Add<LevelTimeManager>(Label("Timer", hud, "00:00:0"));
 		Add<OrbCounterComponent>(Label("OrbCounter", hud, "0%")).tag = "ORBCOUNTER";

@@ -10,6 +10,7 @@ public static partial class Scenes
 	public const int Boot = 0, MainMenu = 1, MainMenuLow = 2, Empty = 3, FirstLevel = 4, LevelCount = 6, IntroCutscene = 10;
 
 	static Dictionary<string, AnimationClip> clips;
+	static readonly Vector3 UIPosition = new Vector3(0, -1000, 0);
 
 	/// <summary>Registers every scene with the stand-in host.</summary>
 	public static void Register()
@@ -164,7 +165,13 @@ public static partial class Scenes
 		GameObject loading = Host.Prefab("LoadingScreen");
 		Add<LoadingScreenManager>(loading).ProgressBar = Add<UILabel>(Make("ProgressBar", loading));
 		pmc.LoadingScreen = loading;
-		pmc.PauseScreen = Host.Prefab("PauseScreen");
+		GameObject panel;
+		pmc.PauseScreen = Menu("PauseScreen", out panel);
+		pmc.PauseScreen.transform.position = UIPosition;
+		Add<ReturnToGame>(Button("ReturnToGame", panel));
+		Add<RestartButton>(Button("RestartButton", panel));
+		Add<GotoMainMenuButton>(Button("GotoMainMenuButton", panel));
+		Add<ToggleControls>(Button("ToggleControls", panel));
 	}
 
 	static void BuildIntroCutscene()

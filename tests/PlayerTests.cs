@@ -150,3 +150,20 @@ public class PlayerTouchTests : GameTest
 		Assert.Contains("CombatStandNearNormalAttack01", States());
 	}
 }
+
+public class PlayerHitTests : GameTest
+{
+	public PlayerHitTests() { Environment.SetEnvironmentVariable("UNITY_DEVICE_MODEL", "SHIELD"); }
+
+	[Fact]
+	public void SpikesSendThePlayerBackToTheCheckpoint()
+	{
+		Level(0, 0);
+		PlayerActionsBrain.main_.transform.parent.position = new Vector3(-22, 4.9f, 0);
+		Type("frames 10", "press JOYSTICK_01_Left", "frames 20");
+		Assert.Contains("Respawn", States<PlayerActionsBrain>());
+		Type("release JOYSTICK_01_Left", "frames 100");
+		Assert.Contains("Stand", States<PlayerActionsBrain>());
+		Assert.True(Vector3.Distance(new Vector3(0, 0.9f, 0), PlayerActionsBrain.main_.transform.position) < 0.05f);
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+using Xunit;
+
+public class PauseTests : GameTest
+{
+	[Fact]
+	public void EscapePausesAndResumesTheLevel()
+	{
+		Level(0, 0);
+		Type("key Escape");
+		Assert.Equal(new[] { "Paused" }, States<PauseMenuController>());
+		Assert.Equal(0, Time.timeScale);
+		Assert.False(PlayerActionsBrain.main_.GetComponent<TimeController>().enabled);
+		Assert.Contains("buttons: ReturnToGame, RestartButton, GotoMainMenuButton", Type("look"));
+
+		Type("click ReturnToGame");
+		Assert.Equal(new[] { "Play" }, States<PauseMenuController>());
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(PlayerActionsBrain.main_.GetComponent<TimeController>().enabled);
+		Assert.Contains("buttons: PauseButton", Type("look"));
+	}
+
+	[Fact]
+	public void RestartReloadsTheLevelAndQuitLandsOnItsChaptersLevels()
+	{
+		Level(0, 1);
+		Type("click PauseButton", "click RestartButton", "frames 10");
+		Assert.Equal(Scenes.FirstLevel + 1, Application.loadedLevel);
+		Assert.Equal(new[] { "Play" }, States<PauseMenuController>());
+
+		Type("click PauseButton", "click GotoMainMenuButton", "frames 10");
+		Assert.Equal(Scenes.MainMenu, Application.loadedLevel);
+		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
+		Assert.Contains("label Level Name: Chapter 1 - Level 2", Type("look"));
+	}
+}
