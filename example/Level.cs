@@ -97,6 +97,43 @@ public static partial class Scenes
 		return main;
 	}
 
+	/// <summary>"EndLevelScreen": its inactive panel opens when the level ends (PauseMenuController's EndLevelStats).</summary>
+	static void EndLevelScreen()
+	{
+		GameObject screen = Make("EndLevelScreen");
+		screen.transform.position = UIPosition + new Vector3(0, -100, 0);
+		GameObject panel = Make("EndLevelPanel", screen);
+		panel.AddComponent<UICamera>();
+		StarManager stars = Add<StarManager>("Stars", panel);
+		stars.gameObject.AddComponent<SoundComponent>();
+		GameObject[] star = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			star[i] = Make("Star" + (i + 1), stars.gameObject);
+			star[i].AddComponent<UISprite>().spriteName = "Star";
+			Anim(star[i], "Star_Shine");
+			Add<ParticleSystem>("Particle_Prefab_Orb_Released", star[i]);
+		}
+		stars.star1 = star[0]; stars.star2 = star[1]; stars.star3 = star[2];
+		Add<LevelParTimeViewer>(Label("ParTime", panel, ""));
+		ItemCounter orbs = Add<ItemCounter>("Orbs", panel);
+		orbs.ItemType = GeneralEnums.CollectableTypes.Orb;
+		Label("Found", orbs.gameObject, "");
+		KanjiDisplayer kanji = Add<KanjiDisplayer>("Kanji", panel);
+		kanji.ItemType = GeneralEnums.CollectableTypes.Kanji;
+		kanji.Kanji1 = Add<UISprite>("Kanji1", kanji.gameObject);
+		kanji.Kanji2 = Add<UISprite>("Kanji2", kanji.gameObject);
+		kanji.Kanji1.spriteName = kanji.Kanji2.spriteName = "Icon_Kanji";
+		Add<ContinueButton>(Button("ContinueButton", panel));
+		Add<TryAgainButton>(Button("TryAgainButton", panel));
+		Add<GotoMainMenuButton>(Button("MenuButton", panel));
+		EndLevelScreenManager manager = Add<EndLevelScreenManager>("EndLevelScreenManager", panel);
+		manager.starManager = stars;
+		manager.orbCounter = orbs;
+		manager.kanjiDisplayer = kanji;
+		panel.SetActive(false);
+	}
+
 	static WeaponCollisionComponent Weapon(string name, GameObject parent, CombatComponent.Direction direction)
 	{
 		WeaponCollisionComponent weapon = Add<WeaponCollisionComponent>(name, parent);
@@ -215,6 +252,7 @@ public static partial class Scenes
 			hp.player_hud_hp_node_game_objects_array_[i] = node;
 		}
 		Add<PauseGameButton>(Button("PauseButton", hud));
+		EndLevelScreen();
 		Add<DebugLevelName>(Label("LevelName", hud, ""));
 		Add<LevelTimeManager>(Label("Timer", hud, "00:00:0"));
 		Add<OrbCounterComponent>(Label("OrbCounter", hud, "0%")).tag = "ORBCOUNTER";

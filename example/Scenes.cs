@@ -241,7 +241,7 @@ public static partial class Scenes
 
 		mc.buyFullVersionScreen = Menu("BuyFullVersionScreen", out panel);
 		Label("BuyText", panel, "Buy the full version");
-		AddBackButton(panel);
+		ShurikenButton("BuyBackButton", panel, MenuController.BuyBackCommand, 0);
 
 		mc.askControlsScreen = Menu("AskControlsScreen", out panel);
 		Label("AskText", panel, "Choose your controls");
