@@ -167,6 +167,7 @@ public static partial class Scenes
 		Box("LedgeWall", "WALL", new Vector3(-18, 2, 0), new Vector3(2, 4, 4));
 		Box("LedgeTop", "GROUND", new Vector3(-22, 3.75f, 0), new Vector3(10, 0.5f, 4));
 		Edge(new Vector3(-17, 4, 0), EdgeComponent.EdgeDirection.right, EdgeComponent.EdgeType.wallEdge);
+		Tutorials();
 		GameObject spikes = Box("Spikes", "Untagged", new Vector3(-24, 4.25f, 0), new Vector3(1, 0.5f, 4));
 		spikes.collider.isTrigger = true;
 		spikes.AddComponent<DamageComponent>();
@@ -178,6 +179,51 @@ public static partial class Scenes
 		lift.m_moveVector = new Vector3(0, 3, 0);
 		lift.m_speed = 2;
 		lift.m_delay = 1;
+	}
+
+	static TriggerComponent Trigger(string name, Vector3 position, Script_SuperType script)
+	{
+		GameObject t = Make(name);
+		t.transform.position = position;
+		t.transform.localScale = new Vector3(0.5f, 3, 4);
+		t.AddComponent<BoxCollider>().isTrigger = true;
+		TriggerComponent trigger = t.AddComponent<TriggerComponent>();
+		trigger.m_playerCollisionEnabled = true;
+		trigger.m_singleUse = true;
+		trigger.m_onEnterScript = script;
+		return trigger;
+	}
+
+	/// <summary>On the ledge: a trigger locks the moves, the jump tutorial shows its text and unlocks the jump.</summary>
+	static void Tutorials()
+	{
+		Make("LanguageText").AddComponent<LanguageTextComponent>();
+		GameObject view = Make("TutorialCamera");
+		view.transform.position = UIPosition + new Vector3(0, 100, 0);
+		TutorialCamera camera = view.AddComponent<TutorialCamera>();
+		camera.tutorialCam = view.AddComponent<Camera>();
+		camera.tutorialLable = Add<UILabel>("TutorialName", view);
+		camera.tutorialText = Add<UILabel>("TutorialText", view);
+		camera.tutorialTexture = Add<UITexture>("TutorialTexture", view);
+		camera.tutorialTexture.gameObject.AddComponent<BoxCollider>();
+		camera.tutorialTexture.gameObject.AddComponent<TutorialClick>();
+		camera.tutorialDividerLine = Add<UITiledSprite>("DividerLine", view);
+
+		GameObject lockControls = Make("LockControls");
+		lockControls.transform.position = new Vector3(-18.5f, 5.5f, 0);
+		lockControls.transform.localScale = new Vector3(0.5f, 3, 4);
+		lockControls.AddComponent<BoxCollider>().isTrigger = true;
+		lockControls.AddComponent<CutsceneLockControls>();
+
+		GameObject jump = Make("JumpTutorial");
+		TutorialTest tutorial = jump.AddComponent<TutorialTest>();
+		tutorial.tutorialNameEnum = LanguageTextComponent.TutorialNameEnum.Jump;
+		tutorial.tutorialCamera = camera;
+		tutorial.cameraTexture = camera.tutorialTexture;
+		tutorial.tutorialTexture = new Texture2D { name = "JumpTutorial" };
+		jump.AddComponent<TutorialComponent>().Feature = "Jump";
+		Trigger("JumpTutorialStart", new Vector3(-19.5f, 5.5f, 0), Make("StartScript").AddComponent<StartTutorialTriggerScript>()).m_onEnterScript.GetComponent<StartTutorialTriggerScript>().tutorial = tutorial;
+		Trigger("JumpTutorialEnd", new Vector3(-21.5f, 5.5f, 0), Make("EndScript").AddComponent<EndTutorialTriggerScript>()).m_onEnterScript.GetComponent<EndTutorialTriggerScript>().tutorial = tutorial;
 	}
 
 	public static Checkpoint Checkpoint(Vector3 position, bool levelStart)

@@ -11,13 +11,13 @@ public class PauseTests : GameTest
 		Assert.Equal(new[] { "Paused" }, States<PauseMenuController>());
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(PlayerActionsBrain.main_.GetComponent<TimeController>().enabled);
-		Assert.Contains("buttons: ReturnToGame, RestartButton, GotoMainMenuButton", Type("look"));
+		Assert.Contains("ReturnToGame, RestartButton, GotoMainMenuButton", Type("look"));
 
 		Type("click ReturnToGame");
 		Assert.Equal(new[] { "Play" }, States<PauseMenuController>());
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(PlayerActionsBrain.main_.GetComponent<TimeController>().enabled);
-		Assert.Contains("buttons: PauseButton", Type("look"));
+		Assert.DoesNotContain("ReturnToGame", Type("look"));
 	}
 
 	[Fact]

@@ -167,3 +167,36 @@ public class PlayerHitTests : GameTest
 		Assert.True(Vector3.Distance(new Vector3(0, 0.9f, 0), PlayerActionsBrain.main_.transform.position) < 0.05f);
 	}
 }
+
+public class TutorialTests : GameTest
+{
+	public TutorialTests() { Environment.SetEnvironmentVariable("UNITY_DEVICE_MODEL", "SHIELD"); }
+
+	[Fact]
+	public void TheLockTriggerLocksMovesAndTheJumpTutorialUnlocksTheJump()
+	{
+		Level(0, 0);
+		PlayerActionsBrain.main_.transform.parent.position = new Vector3(-18, 4.9f, 0);
+		string shown = Type("frames 10", "press JOYSTICK_01_Left", "frames 12", "release JOYSTICK_01_Left", "frames 5", "look");
+		Assert.Contains("label TutorialName: Jump", shown);
+		Assert.Contains("label TutorialText: Press \"A\" button to jump", shown);
+		Type("key JOYSTICK_01_Attack", "frames 3");
+		Assert.DoesNotContain("CombatParent", States<PlayerActionsBrain>());
+		Type("key JOYSTICK_01_Jump", "frames 5");
+		Assert.Contains("FirstJumpGoingUp", States<PlayerActionsBrain>());
+
+		Type("frames 60", "press JOYSTICK_01_Left", "frames 12", "release JOYSTICK_01_Left", "frames 5");
+		Assert.Equal(new[] { "Done" }, States<TutorialTest>());
+		Assert.DoesNotContain("label TutorialName", Type("look"));
+	}
+
+	[Fact]
+	public void TheTutorialSpeaksTheGamesLanguage()
+	{
+		GameSetting.current_language = SystemLanguage.French;
+		Level(0, 0);
+		PlayerActionsBrain.main_.transform.parent.position = new Vector3(-18, 4.9f, 0);
+		string shown = Type("frames 10", "press JOYSTICK_01_Left", "frames 12", "release JOYSTICK_01_Left", "look");
+		Assert.Contains("label TutorialName: Sauter", shown);
+	}
+}
