@@ -154,6 +154,7 @@ public static partial class Scenes
 			{
 				var level = new LevelInfo { levelNo = levelNo, LevelName = "Level" + (w + 1) + "_" + (l + 1), levelDesc = "Chapter " + (w + 1) + " - Level " + (l + 1), ParTime = 60 };
 				if (l == 0) level.requiredStarsToUnlock = 3 * w;
+				else if (w == 1 && l == 2) level.requiredStarsToUnlock = 6;
 				else level.preReqLevelNo = levelNo - 1;
 				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Orb, Amount = 10 });
 				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Kanji, Amount = 2 });
@@ -238,6 +239,10 @@ public static partial class Scenes
 		mc.achievementMenu = Menu("AchievementMenu", out panel);
 		Label("AchievementsText", panel, "Achievements");
 		AddBackButton(panel);
+
+		// The menus that MenuController shows by SetActive are saved inactive: they wake when shown.
+		foreach (GameObject menu in new[] { mc.mainMenu, mc.chapterMenu, mc.levelMenu, mc.achievementMenu })
+			menu.SetActive(false);
 
 		mc.buyFullVersionScreen = Menu("BuyFullVersionScreen", out panel);
 		Label("BuyText", panel, "Buy the full version");

@@ -39,13 +39,13 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>Starts the program and loads a level of the catalogue the way the level buttons do
 	/// (PauseMenuController.CurrentLevel), then runs the frames that load it.</summary>
-	protected void Level(int world, int level, int frames = 10)
+	protected void Level(int world, int level, int frames = 20)
 	{
 		Start();
 		Load(world, level, frames);
 	}
 
-	protected void Load(int world, int level, int frames = 10)
+	protected void Load(int world, int level, int frames = 20)
 	{
 		var gc = GameObject.FindWithTag("GAMECONTROLLER");
 		gc.GetComponent<PauseMenuController>().CurrentLevel = gc.GetComponent<GameLevelManager>().Worlds[world].levels[level];

@@ -24,11 +24,11 @@ public class PauseTests : GameTest
 	public void RestartReloadsTheLevelAndQuitLandsOnItsChaptersLevels()
 	{
 		Level(0, 1);
-		Type("click PauseButton", "click RestartButton", "frames 10");
+		Type("click PauseButton", "click RestartButton", "frames 20");
 		Assert.Equal(Scenes.FirstLevel + 1, Application.loadedLevel);
 		Assert.Equal(new[] { "Play" }, States<PauseMenuController>());
 
-		Type("click PauseButton", "click GotoMainMenuButton", "frames 10");
+		Type("click PauseButton", "click GotoMainMenuButton", "frames 20");
 		Assert.Equal(Scenes.MainMenu, Application.loadedLevel);
 		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
 		Assert.Contains("label Level Name: Chapter 1 - Level 2", Type("look"));

@@ -103,7 +103,7 @@ namespace UnityEngine
 			GUI.BeginFrame();
 			Each("OnGUI");
 			RunDestroyQueue();
-			if (pendingLevel >= 0) { int l = pendingLevel; pendingLevel = -1; LoadScene(l); }
+			if (pendingLevel >= 0 && (pendingAsync == null || Loaded(pendingAsync))) { int l = pendingLevel; pendingLevel = -1; LoadScene(l); }
 		}
 
 		static bool Runs(Behaviour b) { return !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy; }
@@ -393,7 +393,16 @@ namespace UnityEngine
 
 		// ---- scenes
 
-		internal static void RequestLoad(int index) { pendingLevel = index; }
+		/// <summary>An asynchronous load takes this many frames before the scene is there.</summary>
+		public const int AsyncLoadFrames = 10;
+
+		internal static void RequestLoad(int index) { pendingLevel = index; pendingAsync = null; }
+
+		static bool Loaded(AsyncOperation load)
+		{
+			load.progress = Mathf.Min(0.9f, load.progress + 0.9f / AsyncLoadFrames);
+			return load.progress >= 0.9f;
+		}
 
 		internal static AsyncOperation RequestLoadAsync(int index)
 		{

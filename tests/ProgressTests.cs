@@ -1,0 +1,81 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Chapters, levels, the full version: the save is the test's own (stars earned in levels 1-3).</summary>
+public class ProgressTests : GameTest
+{
+	void Earned(int stars)
+	{
+		for (int level = Scenes.FirstLevel; stars > 0; level++, stars -= 3)
+		{
+			PlayerPrefs.SetInt("Level_" + level + "_Score", Mathf.Min(3, stars));
+			PlayerPrefs.SetFloat("Level_" + level + "_Time", 30);
+		}
+		PlayerPrefs.SetInt("FirstTime", 1);
+	}
+
+	void ToChapters()
+	{
+		Start();
+		Type("click PlayButton", "frames 40", "click GesturesButton", "frames 2");
+	}
+
+	[Fact]
+	public void AChapterOpensByStarsOnceAndRemembersIt()
+	{
+		ToChapters();
+		Assert.Contains("sprite Chapter2Button: Chapter_Locked", Type("look"));
+		Assert.Contains("nothing to click named Chapter2Button", Type("click Chapter2Button"));
+
+		Earned(3);
+		ToChapters();
+		Assert.Contains("label StarsEarned: 3", Type("look"));
+		Assert.Contains("sprite Chapter2Button: Chapter_Locked", Type("look"));
+		Assert.Contains("sprite Chapter2Button: Chapter_2", Type("frames 45", "look"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Chapter_0"));
+
+		ToChapters();
+		Assert.Contains("sprite Chapter2Button: Chapter_2", Type("look"));
+		Type("click Chapter2Button", "frames 20");
+		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
+		Assert.Contains("label Level Name: Chapter 2 - Level 1", Type("look"));
+	}
+
+	[Fact]
+	public void InTheFreeVersionALevelThatIsNotFreeOpensTheBuyScreenAndBackReturns()
+	{
+		Earned(3);
+		ToChapters();
+		Type("frames 45", "click Chapter2Button", "frames 20", "click LevelButton1", "frames 2");
+		Assert.Equal(new[] { "BuyFullVersion" }, States<MenuController>());
+		Type("click BuyBackButton", "frames 45");
+		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
+	}
+
+	[Fact]
+	public void WithTheFullVersionALockedLevelSaysTheStarsItNeedsAndAnOpenOneLoads()
+	{
+		Earned(3);
+		PlayerPrefs.SetInt("FullVersion", 1);
+		ToChapters();
+		Assert.False(GameSetting.isFreeVersion);
+		Type("frames 45", "click Chapter2Button", "frames 20", "click LevelButton3", "frames 2");
+		Assert.Contains("label LevelNote: Requires 6 Stars", Type("look"));
+		Type("click LevelButton1", "frames 30");
+		Assert.Equal(Scenes.FirstLevel + 3, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void TheLoadingScreenShowsWhileTheLevelLoads()
+	{
+		Start();
+		var gc = GameObject.FindWithTag("GAMECONTROLLER");
+		gc.GetComponent<PauseMenuController>().CurrentLevel = gc.GetComponent<GameLevelManager>().Worlds[0].levels[1];
+		Assert.Equal(new[] { "Loading" }, States<PauseMenuController>());
+		Type("frames 1");
+		Assert.StartsWith("label ProgressBar: LOADING .", Type("look").Split('\n')[2]);
+		Type("frames 15");
+		Assert.Equal(new[] { "Play" }, States<PauseMenuController>());
+		Assert.Equal(Scenes.FirstLevel + 1, Application.loadedLevel);
+	}
+}
