@@ -201,6 +201,7 @@ public static partial class Scenes
 		ShurikenButton("SettingsButton", panel, MenuController.SettingCommand, 0);
 		ShurikenButton("CreditsButton", panel, MenuController.CreditsCommand, 0);
 		ShurikenButton("AchievementsButton", panel, MenuController.AchievementCommand, 0);
+		Add<TwitterButton>(Button("TwitterButton", panel));
 
 		mc.chapterMenu = Menu("ChapterMenu", out panel);
 		Add<StarsEarnedLabel>(Label("StarsEarned", panel, ""));
@@ -226,11 +227,18 @@ public static partial class Scenes
 		levels.levelButtonPrefab = LevelButtonPrefab();
 		levels.FirstCutsceneLevelNo = IntroCutscene;
 		AddBackButton(panel);
+		Add<ResetButton>(Button("ResetButton", panel)).mainmenu = levels;
 
 		mc.settingScreen = Menu("SettingScreen", out panel);
 		Add<ControlsButton>(Button("ControlsButton", panel));
 		Add<SaveGameSetting>(Button("SaveButton", panel));
 		Add<OKButton>(Button("OKButton", panel));
+		// The debug and cheat buttons.
+		Add<UnlockButton>(Button("UnlockButton", panel));
+		Add<SaveInfoButton>(Button("SaveInfoButton", panel)).labelSaveStatus = Label("SaveStatus", panel, "").GetComponent<UILabel>();
+		LoadRecordInfo records = Add<LoadRecordInfo>(Button("LoadRecordInfo", panel));
+		records.NameLabel = Label("PlayerName", panel, "").GetComponent<UILabel>();
+		records.InfoLabel = Label("Records", panel, "").GetComponent<UILabel>();
 
 		mc.creditsScreen = Menu("CreditsScreen", out panel);
 		Label("CreditsText", panel, "Credits");

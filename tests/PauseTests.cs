@@ -34,3 +34,22 @@ public class PauseTests : GameTest
 		Assert.Contains("label Level Name: Chapter 1 - Level 2", Type("look"));
 	}
 }
+
+public class ControlSchemeTests : GameTest
+{
+	[Fact]
+	public void ThePauseScreenSwitchesTheControlsAndResumeAppliesIt()
+	{
+		Level(0, 0);
+		Assert.True(GameObject.FindWithTag("VIRTUALCONTROLLER").activeSelf);
+		Type("click PauseButton", "frames 2");
+		Assert.Contains("sprite ToggleControls: Joystick_Icon", Type("look"));
+		Type("click ToggleControls");
+		Assert.Contains("sprite ToggleControls: Gesture_Icon", Type("look"));
+		Type("click ReturnToGame");
+		Assert.False(GameSetting.IsVirtualGamepad());
+		Assert.Null(GameObject.FindWithTag("VIRTUALCONTROLLER"));
+		Type("touch 1 1000 300", "frames 20");
+		Assert.Contains("Run", States<PlayerActionsBrain>());
+	}
+}

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -77,5 +78,33 @@ public class ProgressTests : GameTest
 		Type("frames 15");
 		Assert.Equal(new[] { "Play" }, States<PauseMenuController>());
 		Assert.Equal(Scenes.FirstLevel + 1, Application.loadedLevel);
+	}
+}
+
+public class DebugUiTests : GameTest
+{
+	[Fact]
+	public void UnlockOpensEveryLevelAndResetForgetsTheProgress()
+	{
+		Start();
+		Type("click SettingsButton", "frames 40", "click UnlockButton", "click OKButton", "click PlayButton", "frames 40", "click GesturesButton", "click Chapter1Button", "frames 20");
+		Assert.DoesNotContain("sprite Lock:", Type("look"));
+		Type("click ResetButton", "frames 2");
+		Assert.Equal(0, PlayerPrefs.GetInt("UnlockLvls"));
+		Assert.Contains("sprite Lock:", Type("look"));
+	}
+
+	[Fact]
+	public void WithSavingStatsOnADeathIsRecordedByPlayerName()
+	{
+		Environment.SetEnvironmentVariable("UNITY_DEVICE_MODEL", "SHIELD");
+		Start();
+		Type("click SettingsButton", "frames 40", "click SaveInfoButton");
+		Assert.Contains("label SaveStatus: True", Type("look"));
+		Type("click OKButton");
+		Load(0, 0);
+		PlayerActionsBrain.main_.transform.parent.position = new Vector3(-23, 4.9f, 0);
+		Type("frames 5", "press JOYSTICK_01_Left", "frames 20", "release JOYSTICK_01_Left", "frames 60");
+		Assert.StartsWith("[Chapter 1 - Level 1]-(", PlayerPrefs.GetString("Record_"));
 	}
 }
