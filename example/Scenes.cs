@@ -166,6 +166,14 @@ public static partial class Scenes
 		GameObject loading = Host.Prefab("LoadingScreen");
 		Add<LoadingScreenManager>(loading).ProgressBar = Add<UILabel>(Make("ProgressBar", loading));
 		pmc.LoadingScreen = loading;
+
+		// The Android build boots behind its expansion-file check (the folder is a setting, OBB_EXPANSION_PATH):
+		// the game controller wakes when the main .obb is there.
+		if (Environment.GetEnvironmentVariable("OBB_EXPANSION_PATH") != null)
+		{
+			gc.SetActive(false);
+			Make("ObbDownloader").AddComponent<ObbDownloader>().GameController = gc;
+		}
 		GameObject panel;
 		pmc.PauseScreen = Menu("PauseScreen", out panel);
 		pmc.PauseScreen.transform.position = UIPosition;

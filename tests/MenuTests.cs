@@ -108,3 +108,28 @@ public class MenuScreenTests : GameTest
 		Assert.Equal(new[] { "MainMenu" }, States<MenuController>());
 	}
 }
+
+public class ExpansionFileTests : GameTest
+{
+	[Fact]
+	public void TheAndroidBootWaitsForTheMainObbThenStarts()
+	{
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "obb-" + System.Guid.NewGuid());
+		System.IO.Directory.CreateDirectory(folder);
+		System.Environment.SetEnvironmentVariable("OBB_EXPANSION_PATH", folder);
+		try
+		{
+			Start(60);
+			Assert.Equal(Scenes.Boot, Application.loadedLevel);
+			Assert.Null(GameObject.FindWithTag("GAMECONTROLLER"));
+			System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "main.1.game.obb"), "");
+			Host.Frame(60);
+			Assert.Equal(Scenes.MainMenu, Application.loadedLevel);
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("OBB_EXPANSION_PATH", null);
+			System.IO.Directory.Delete(folder, true);
+		}
+	}
+}
