@@ -210,6 +210,10 @@ public static partial class Scenes
 		ShurikenButton("CreditsButton", panel, MenuController.CreditsCommand, 0);
 		ShurikenButton("AchievementsButton", panel, MenuController.AchievementCommand, 0);
 		Add<TwitterButton>(Button("TwitterButton", panel));
+		Add<UISprite>(Make("Title", panel));
+		SpriteLanguageChangerComponent title = Add<SpriteLanguageChangerComponent>(panel.transform.Find("Title").gameObject);
+		title.EnglishSpriteName = "Title_EN"; title.FrenchSpriteName = "Title_FR"; title.GermanSpriteName = "Title_DE";
+		title.SpanishSpriteName = "Title_ES"; title.ItalianSpriteName = "Title_IT"; title.RussianSpriteName = "Title_RU";
 
 		mc.chapterMenu = Menu("ChapterMenu", out panel);
 		Add<StarsEarnedLabel>(Label("StarsEarned", panel, ""));
@@ -250,6 +254,7 @@ public static partial class Scenes
 
 		mc.creditsScreen = Menu("CreditsScreen", out panel);
 		Label("CreditsText", panel, "Credits");
+		Add<UILablePersianHelper>(Label("CreditsPersian", panel, "")).text = "\u0628\u0627 \u062a\u0634\u06a9\u0631";
 		AddBackButton(panel);
 
 		mc.achievementMenu = Menu("AchievementMenu", out panel);

@@ -68,6 +68,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Environment.SetEnvironmentVariable("UNITY_DEVICE_MODEL", null);
+		Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", null);
 		Assert.Empty(Host.Exceptions);
 		File.Delete(prefsFile);
 	}

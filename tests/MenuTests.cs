@@ -133,3 +133,24 @@ public class ExpansionFileTests : GameTest
 		}
 	}
 }
+
+public class LanguageTests : GameTest
+{
+	[Fact]
+	public void TheDevicesLanguageChoosesTheTitleAndTheLoadingText()
+	{
+		System.Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", "Russian");
+		Start();
+		Assert.Contains("sprite Title: Title_RU", Type("look"));
+		var gc = GameObject.FindWithTag("GAMECONTROLLER");
+		gc.GetComponent<PauseMenuController>().CurrentLevel = gc.GetComponent<GameLevelManager>().Worlds[0].levels[1];
+		Assert.Contains("label ProgressBar: Загрузка .", Type("frames 1", "look"));
+	}
+
+	[Fact]
+	public void APersianLabelIsShapedForDisplay()
+	{
+		Start();
+		Assert.Contains("label CreditsPersian: \uFEAE\uFEDC\uFEB8\uFE97 \uFE8E\uFE91", Type("click CreditsButton", "frames 40", "look"));
+	}
+}

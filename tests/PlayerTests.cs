@@ -193,7 +193,7 @@ public class TutorialTests : GameTest
 	[Fact]
 	public void TheTutorialSpeaksTheGamesLanguage()
 	{
-		GameSetting.current_language = SystemLanguage.French;
+		Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", "French");
 		Level(0, 0);
 		PlayerActionsBrain.main_.transform.parent.position = new Vector3(-18, 4.9f, 0);
 		string shown = Type("frames 10", "press JOYSTICK_01_Left", "frames 12", "release JOYSTICK_01_Left", "look");

@@ -72,7 +72,15 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+		/// <summary>The device's language: the setting UNITY_SYSTEM_LANGUAGE (a SystemLanguage name), else English.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				SystemLanguage language;
+				return Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE"), out language) ? language : SystemLanguage.English;
+			}
+		}
 		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static bool isLoadingLevel { get { return Host.Loading; } }

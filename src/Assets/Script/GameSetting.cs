@@ -55,6 +55,21 @@ public class GameSetting : MonoBehaviour
 		isNvidiaShield = model.Contains("SHIELD");
 		isGameStick = model.Contains("GAMESTICK");
 		isFireTv = model.StartsWith("AMAZON AFT");
+
+		// The game speaks the device's language when it is one of its six.
+		switch (Application.systemLanguage)
+		{
+			case SystemLanguage.French:
+			case SystemLanguage.German:
+			case SystemLanguage.Italian:
+			case SystemLanguage.Spanish:
+			case SystemLanguage.Russian:
+				current_language = Application.systemLanguage;
+				break;
+			default:
+				current_language = SystemLanguage.English;
+				break;
+		}
 	}
 
 	public static bool IsVirtualGamepad()
