@@ -154,3 +154,14 @@ public class LanguageTests : GameTest
 		Assert.Contains("label CreditsPersian: \uFEAE\uFEDC\uFEB8\uFE97 \uFE8E\uFE91", Type("click CreditsButton", "frames 40", "look"));
 	}
 }
+
+public class TwitterTests : GameTest
+{
+	[Fact]
+	public void TheTwitterButtonOpensTheStudiosPage()
+	{
+		Start();
+		Type("click TwitterButton");
+		Assert.Contains("Application.OpenURL: would open http://twitter.com/brilariostudio", Host.Log);
+	}
+}
