@@ -79,6 +79,7 @@ public static partial class Scenes
 		model.AddComponent<SkinnedMeshRenderer>();
 		Make("ixveto", model).AddComponent<SkinnedMeshRenderer>();
 		Add<InteractiveCloth>("koru_cloth", model);
+		model.AddComponent<ClothFixer>();
 
 		GameObject hand = Chain(model, "Bip001", "Bip001 Spine", "Bip001 Spine1", "Bip001 L Clavicle", "Bip001 L UpperArm", "Bip001 L Forearm", "Bip001 L Hand");
 		brain.kusari_gama_game_objects_array = new GameObject[5];

@@ -156,8 +156,9 @@ public static partial class Scenes
 				if (l == 0) level.requiredStarsToUnlock = 3 * w;
 				else if (w == 1 && l == 2) level.requiredStarsToUnlock = 6;
 				else level.preReqLevelNo = levelNo - 1;
-				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Orb, Amount = 10 });
+				// OrbCounterComponent reads the orbs at index 1
 				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Kanji, Amount = 2 });
+				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Orb, Amount = 10 });
 				world.levels.Add(level);
 			}
 			glm.Worlds.Add(world);

@@ -259,17 +259,19 @@ namespace UnityEngine
 				if (!s.enabled || destroyed) continue;
 				float prev = s.time, now = prev + dt * s.speed, len = s.clip.length;
 				if (now == prev) continue;
+				if ((s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong) && now > prev && len > 0f)
+				{
+					// A looping state's time goes on growing (normalizedTime 2.5 is the middle of the third loop);
+					// the events fire in each loop.
+					float at = prev % len, rest = now - prev;
+					while (at + rest >= len) { Fire(s, at, len, true); rest -= len - at; at = 0f; }
+					Fire(s, at, at + rest, false);
+					s.time = now;
+					continue;
+				}
 				if (now < len || len <= 0f && now < 0f) { Fire(s, prev, now, false); s.time = now; continue; }
 				switch (s.wrapMode)
 				{
-					case WrapMode.Loop:
-					case WrapMode.PingPong:
-						Fire(s, prev, len, true);
-						now -= len;
-						while (now >= len && len > 0f) { Fire(s, 0f, len, true); now -= len; }
-						Fire(s, 0f, now, false);
-						s.time = now;
-						break;
 					case WrapMode.ClampForever:
 						if (prev < len) Fire(s, prev, len, true);
 						s.time = len;

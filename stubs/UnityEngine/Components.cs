@@ -81,8 +81,10 @@ namespace UnityEngine
 
 	public sealed class AudioSource : Behaviour
 	{
+		[SerializeField] float m_Volume = 1f;
 		public AudioClip clip;
-		public float volume = 1f;
+		/// <summary>Kept within 0..1, as Unity does.</summary>
+		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
 		public bool mute;
 		public bool loop;
 		public bool isPlaying { get; private set; }

@@ -20,6 +20,7 @@ namespace UnityEngine
 			get { return parentValue; }
 			set
 			{
+				if (value == parentValue) return;
 				Vector3 p = position; Quaternion r = rotation;
 				SetParentKeepLocal(value);
 				position = p; rotation = r;

@@ -3,6 +3,7 @@
 // calling the "onstart"/"oncomplete" messages of the target with their "...params". The camera fade
 // is an object whose alpha (0 clear, 1 black) tweens; nothing is drawn.
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -65,8 +66,17 @@ public class iTween : MonoBehaviour
 			if (t.type != "camerafade") Destroy(t);
 	}
 
+	/// <summary>As iTween's conflict check: a new tween replaces a tween of its type running on the target,
+	/// unless it is the very same tween again (then the new one is dropped).</summary>
 	static void Launch(GameObject target, string type, Hashtable args)
 	{
+		foreach (iTween old in target.GetComponents<iTween>())
+		{
+			if (old.type != type || !old.enabled) continue;
+			if (old.args.Count == args.Count && args.Keys.Cast<object>().All(k => old.args.ContainsKey(k) && Equals(old.args[k], args[k]))) return;
+			old.enabled = false;
+			Destroy(old);
+		}
 		iTween t = target.AddComponent<iTween>();
 		t.type = type;
 		t.args = args;
