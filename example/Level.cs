@@ -42,7 +42,7 @@ public static partial class Scenes
 		combat.m_currentWeaponSphereOffsetLeft = new Vector3(-1, 1, 0);
 		combat.m_currentWeaponSphereOffsetRight = new Vector3(1, 1, 0);
 		avatar.AddComponent<DamageComponent>().currentDamage = 100;
-		avatar.AddComponent<HitComponent>().hitPoint = 3;
+		avatar.AddComponent<HitComponent>().hitPoint = 100;
 		avatar.AddComponent<PlayerExtrinsicEventsManager>();
 		avatar.AddComponent<Component_Interaction>();
 		avatar.AddComponent<MainPlayerScoreComponent>();
@@ -172,7 +172,7 @@ public static partial class Scenes
 		GameObject spikes = Box("Spikes", "Untagged", new Vector3(-24, 4.25f, 0), new Vector3(1, 0.5f, 4));
 		spikes.collider.isTrigger = true;
 		spikes.AddComponent<DamageComponent>();
-		spikes.AddComponent<EnvironmentWeapon_HitThenRespawn>().m_damagePerHit = 1;
+		spikes.AddComponent<EnvironmentWeapon_HitThenRespawn>().m_damagePerHit = 10;
 		GameObject liftObject = Make("Lift", null, "MOVING");
 		liftObject.transform.position = new Vector3(-32, 0.25f, 0);
 		liftObject.AddComponent<BoxCollider>().size = new Vector3(4, 0.5f, 4);
@@ -288,8 +288,8 @@ public static partial class Scenes
 		hud.transform.position = UIPosition;
 		Add<Camera>("Camera", hud);
 		PlayerHUDComponent hp = hud.AddComponent<PlayerHUDComponent>();
-		hp.player_hud_hp_node_game_objects_array_ = new GameObject[3];
-		for (int i = 0; i < 3; i++)
+		hp.player_hud_hp_node_game_objects_array_ = new GameObject[10];
+		for (int i = 0; i < 10; i++)
 		{
 			GameObject node = Make("HPNode" + (i + 1), hud);
 			node.AddComponent<UISprite>().spriteName = "hp_node";

@@ -246,7 +246,7 @@ public static partial class Scenes
 			GameObject spike = Box("Spike", null, new Vector3(63.5f, 7, 0), new Vector3(1, 1, 1));
 			spike.collider.isTrigger = true;
 			EnvironmentWeapon_OnTriggerEnter spikeHit = Weapon<EnvironmentWeapon_OnTriggerEnter>(spike);
-			spikeHit.m_damagePerHit = 1;
+			spikeHit.m_damagePerHit = 10;
 			spikeHit.m_event = "HIT";
 			Checkpointed(spike, null, spike.transform, Moving(spike, new Vector3(0, -7, 0), 14));
 			Add<FolliwingSpikesTrigger>(TriggerBox("SpikesTrigger", new Vector3(62, 1, 0), new Vector3(1, 2, 2))).Spike = spike;
@@ -310,7 +310,7 @@ public static partial class Scenes
 		static void Hazards()
 		{
 			GameObject blade = TriggerBox("WallBlade", new Vector3(112, 1, 0), new Vector3(0.5f, 2, 2));
-			Weapon<EnvironmentWeapon_HitThenRespawn>(blade).m_damagePerHit = 1;
+			Weapon<EnvironmentWeapon_HitThenRespawn>(blade).m_damagePerHit = 10;
 			Child("WallBladeMesh", blade).AddComponent<RotateWallBladeMesh>().rotateSpeed = 360;
 			RotatingComponent rotating = blade.AddComponent<RotatingComponent>();
 			Checkpointed(blade, null, rotating);
@@ -321,13 +321,13 @@ public static partial class Scenes
 			punch.startDelay = 0.5f;
 			punch.UpMoveDelay = 1;
 			punch.DownMoveDelay = 1;
-			Weapon<EnvironmentWeapon_OnTriggerStay>(TriggerBox("PunchTrapWeapon", new Vector3(116, 1, 0), new Vector3(1, 2, 2), trap)).m_damagePerHit = 1;
+			Weapon<EnvironmentWeapon_OnTriggerStay>(TriggerBox("PunchTrapWeapon", new Vector3(116, 1, 0), new Vector3(1, 2, 2), trap)).m_damagePerHit = 10;
 			Checkpointed(trap, null, punch);
 
 			GameObject puncher = Box("PunchingHorizontal", null, new Vector3(121, 4, 0), new Vector3(1, 1, 1));
 			puncher.collider.isTrigger = true;
 			EnvironmentWeapon_OnTriggerEnter punchHit = Weapon<EnvironmentWeapon_OnTriggerEnter>(puncher);
-			punchHit.m_damagePerHit = 1;
+			punchHit.m_damagePerHit = 10;
 			punchHit.m_event = "HIT_THEN_RESPAWN_RIGHT";
 			OneStepEndEventScript moveEnd = puncher.AddComponent<OneStepEndEventScript>();
 			MovingComponent out1 = Moving(puncher, new Vector3(0, -3, 0), 12, 1);
@@ -405,7 +405,7 @@ public static partial class Scenes
 			floating.m_bombModel = bomb.transform.Find("FloatingBombModel").gameObject;
 			floating.m_explosionParticle = Particle("Explosion", bomb);
 			EnvironmentWeapon_DamageAndRespawn bombHit = Weapon<EnvironmentWeapon_DamageAndRespawn>(bomb);
-			bombHit.m_damagePerHit = 1;
+			bombHit.m_damagePerHit = 10;
 			bombHit.m_event = "HIT_THEN_RESPAWN_LEFT";
 			Checkpointed(bomb, null, floating);
 		}

@@ -270,7 +270,8 @@ public class LevelObjectTests : GameTest
 		PutPlayer(140);
 		Run("Right", 20);
 		Assert.Contains("HitThenRespawnLeft", States<PlayerActionsBrain>());
-		Assert.Equal(2, PlayerActionsBrain.main_.GetComponent<HitComponent>().hitPoint);
+		Assert.Equal(90, PlayerActionsBrain.main_.GetComponent<HitComponent>().hitPoint);
+		Assert.True(C<TweenAlpha>("LevelPlayerHUD/HPNode10").enabled);
 		Assert.False(Child("FloatingBomb", "FloatingBombModel").activeSelf);
 		Assert.True(C<ParticleSystem>("FloatingBomb/Explosion").isPlaying);
 	}
