@@ -242,6 +242,26 @@ public class EnemyTests : GameTest
 		Assert.Equal(CheckpointSystemComponent.current_checkpoint, GameObject.Find("WaveCheckpoint").GetComponent<Checkpoint>());
 	}
 
+	/// <summary>U16, U17: the end screen after the waves; the best play-through is saved; Continue.</summary>
+	[Fact]
+	public void TheEndScreenShowsTheRunSavesTheBestAndContinueFollowsTheFreeVersion()
+	{
+		Level(1, 0);
+		Assert.True(Fight(() => States<PlayerActionsBrain>().Any(s => s.StartsWith("LevelExit")), 30));
+		Type("seconds 2.5");
+		Assert.Equal(new[] { "EndLevelStats" }, States<PauseMenuController>());
+		string shown = Type("look");
+		Assert.Contains("label ParTime: 01:00:0", shown);
+		Assert.Contains("label Found: 0/10", shown);
+		Assert.Contains("ContinueButton, TryAgainButton, MenuButton", shown);
+		LevelInfo level = GameObject.FindWithTag("GAMECONTROLLER").GetComponent<PauseMenuController>().CurrentLevel;
+		Assert.Equal(level.Stats.CurrentPlayThrough.score, PlayerPrefs.GetInt("Level_" + level.levelNo + "_Score"));
+		Assert.True(level.Stats.LevelHasBeenFinished);
+
+		Type("click ContinueButton", "frames 20");
+		Assert.Equal(Scenes.MainMenu, Application.loadedLevel);
+	}
+
 	// ---- T4: noise
 
 	[Fact]
