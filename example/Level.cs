@@ -159,6 +159,16 @@ public static partial class Scenes
 	static partial void ObjectsLevel();
 	static partial void ArenaLevel();
 
+	/// <summary>Level2_2: the player's level, the player read by the touch-only tutorial input brain
+	/// (PlayerControlEventsBrainTutorial); the other input brain stays on the avatar, disabled.</summary>
+	static void TutorialInputLevel()
+	{
+		PlayerLevel();
+		GameObject avatar = GameObject.Find("MainPlayer/PlayerAvatar");
+		avatar.GetComponent<PlayerControlEventsBrain>().enabled = false;
+		avatar.AddComponent<PlayerControlEventsBrainTutorial>();
+	}
+
 	static void PlayerLevel()
 	{
 		Checkpoint(new Vector3(0, 1, 0), true);

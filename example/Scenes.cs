@@ -20,7 +20,7 @@ public static partial class Scenes
 		Host.RegisterScene(MainMenu, "MainMenu", BuildMainMenu);
 		Host.RegisterScene(MainMenuLow, "MainMenuLow", BuildMainMenu);
 		Host.RegisterScene(Empty, "Empty", () => { });
-		Action[] levels = { PlayerLevel, () => EnemyLevel(), () => ObjectsLevel(), () => ArenaLevel(), () => ArenaLevel(), () => ArenaLevel() };
+		Action[] levels = { PlayerLevel, () => EnemyLevel(), () => ObjectsLevel(), () => ArenaLevel(), TutorialInputLevel, () => ArenaLevel() };
 		for (int i = 0; i < LevelCount; i++)
 		{
 			Action level = levels[i];

@@ -200,3 +200,17 @@ public class TutorialTests : GameTest
 		Assert.Contains("label TutorialName: Sauter", shown);
 	}
 }
+
+public class TutorialInputTests : GameTest
+{
+	[Fact]
+	public void TheTutorialInputBrainDrivesThePlayerByTouch()
+	{
+		Level(1, 1);
+		Assert.Contains("TouchScreenParallelsParent", States<PlayerControlEventsBrainTutorial>());
+		Type("touch 1 1000 300", "frames 20");
+		Assert.Contains("Run", States<PlayerActionsBrain>());
+		Type("lift 1", "frames 30", "touch 1 600 300", "move 1 610 500", "lift 1", "frames 5");
+		Assert.Contains("FirstJumpGoingUp", States<PlayerActionsBrain>());
+	}
+}
