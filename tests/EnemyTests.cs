@@ -242,6 +242,21 @@ public class EnemyTests : GameTest
 		Assert.Equal(CheckpointSystemComponent.current_checkpoint, GameObject.Find("WaveCheckpoint").GetComponent<Checkpoint>());
 	}
 
+	/// <summary>P8: running at an enemy ahead turns into the aggressive run; attacking an unaware one from there
+	/// is the run stealth attack, which carries the player at it.</summary>
+	[Fact]
+	public void RunningAtAnEnemyIsAggressiveAndTheAttackLeapsAtIt()
+	{
+		Level(0, 1);
+		Type("press JOYSTICK_01_Right");
+		Assert.True(Until(() => States<PlayerActionsBrain>().Contains("AggressiveRun"), 2, 1));
+		Type("frames 5", "key JOYSTICK_01_Attack");
+		Assert.Contains("RunStealthAttack", States<PlayerActionsBrain>());
+		float from = Player.position.x;
+		Type("frames 20");
+		Assert.True(Player.position.x > from + 2);
+	}
+
 	/// <summary>U16, U17: the end screen after the waves; the best play-through is saved; Continue.</summary>
 	[Fact]
 	public void TheEndScreenShowsTheRunSavesTheBestAndContinueFollowsTheFreeVersion()
