@@ -165,3 +165,32 @@ public class TwitterTests : GameTest
 		Assert.Contains("Application.OpenURL: would open http://twitter.com/brilariostudio", Host.Log);
 	}
 }
+
+public class CutsceneTests : GameTest
+{
+	void ToIntro()
+	{
+		Start();
+		Type("click PlayButton", "frames 40", "click GesturesButton", "click Chapter1Button", "frames 20", "click LevelButton1", "frames 40");
+		Assert.Equal(Scenes.IntroCutscene, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void TheIntroTellsItsTextThenLoadsTheFirstLevel()
+	{
+		ToIntro();
+		Assert.Contains("label CutsceneText: I should take this news to sensei immediately.", Type("frames 40", "look"));
+		Assert.True(GameObject.Find("MusicPlayer").GetComponent<AudioSource>().isPlaying);
+		Assert.DoesNotContain("label CutsceneText", Type("seconds 5", "look"));
+		Type("seconds 6");
+		Assert.Equal(Scenes.FirstLevel, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void SkipGoesStraightToTheFirstLevel()
+	{
+		ToIntro();
+		Type("click SkipButton", "frames 20");
+		Assert.Equal(Scenes.FirstLevel, Application.loadedLevel);
+	}
+}

@@ -214,3 +214,27 @@ public class TutorialInputTests : GameTest
 		Assert.Contains("FirstJumpGoingUp", States<PlayerActionsBrain>());
 	}
 }
+
+public class PlayerEdgeTests : GameTest
+{
+	public PlayerEdgeTests() { Environment.SetEnvironmentVariable("UNITY_DEVICE_MODEL", "SHIELD"); }
+
+	[Fact]
+	public void DownLetsGoOfTheEdge()
+	{
+		Level(0, 0);
+		PlayerActionsBrain.main_.transform.parent.position = new Vector3(-15, 0.9f, 0);
+		Type("frames 20", "press JOYSTICK_01_Left", "frames 5", "key JOYSTICK_01_Jump", "frames 20", "release JOYSTICK_01_Left", "frames 20");
+		Assert.Contains("WallEdgeHangControlsEnabled", States<PlayerActionsBrain>());
+		Type("key JOYSTICK_01_Down", "frames 5");
+		Assert.Contains("WallSlide", States<PlayerActionsBrain>());
+	}
+
+	[Fact]
+	public void TheHudTimerCountsTheLevelsTime()
+	{
+		Level(0, 0);
+		Type("seconds 2");
+		Assert.Contains("label Timer: 00:02:", Type("look"));
+	}
+}
