@@ -242,6 +242,26 @@ public class EnemyTests : GameTest
 		Assert.Equal(CheckpointSystemComponent.current_checkpoint, GameObject.Find("WaveCheckpoint").GetComponent<Checkpoint>());
 	}
 
+	/// <summary>P15: a blow that lands freezes the game for a moment (the player's TimeController), then time goes on.</summary>
+	[Fact]
+	public void ABlowThatLandsFreezesTimeForAMoment()
+	{
+		Level(0, 1);
+		new GameObject("TimeWatch").AddComponent<TimeWatch>();
+		Type("press JOYSTICK_01_Right", "frames 40", "release JOYSTICK_01_Right");
+		Assert.True(Until(PlayerHit));
+		Assert.True(Until(() => States<PlayerActionsBrain>().Contains("Stand")));
+		Assert.True(Fight(() => TimeWatch.frozen, 30));
+		Assert.True(Until(() => Time.timeScale == 1f, 1, 1));
+	}
+
+	class TimeWatch : MonoBehaviour
+	{
+		public static bool frozen;
+		void Awake() { frozen = false; }
+		void LateUpdate() { frozen |= Time.timeScale == 0f; }
+	}
+
 	/// <summary>P8: running at an enemy ahead turns into the aggressive run; attacking an unaware one from there
 	/// is the run stealth attack, which carries the player at it.</summary>
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// Time-scale effects on the player: a freeze on a hit, slow motion; time comes back to normal
-// after the given real-time duration (at once, or linearly).
+// Time-scale effects on the player: a freeze on a hit, slow motion; the scale is held each frame and
+// comes back to normal after the given real-time duration (at once, or linearly).
 public class TimeController : MonoBehaviour
 {
 	private float startTime;
@@ -33,9 +33,9 @@ public class TimeController : MonoBehaviour
 			Time.timeScale = 1;
 			endTime = -1;
 		}
-		else if (linearReturn)
+		else
 		{
-			Time.timeScale = Mathf.Lerp(shrunkScale, 1, (now - startTime) / (endTime - startTime));
+			Time.timeScale = linearReturn ? Mathf.Lerp(shrunkScale, 1, (now - startTime) / (endTime - startTime)) : shrunkScale;
 		}
 	}
 }
