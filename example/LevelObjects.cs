@@ -314,6 +314,10 @@ public static partial class Scenes
 			Child("WallBladeMesh", blade).AddComponent<RotateWallBladeMesh>().rotateSpeed = 360;
 			RotatingComponent rotating = blade.AddComponent<RotatingComponent>();
 			Checkpointed(blade, null, rotating);
+			// Past the level's end, an enemy that patrols into a blade (environment weapons hit enemies too).
+			Box("BladeGround", "GROUND", new Vector3(195, -0.5f, 0), new Vector3(20, 1, 4));
+			Weapon<EnvironmentWeapon_HitThenRespawn>(TriggerBox("EnemyBlade", new Vector3(192, 1, 0), new Vector3(0.5f, 2, 2))).m_damagePerHit = 10;
+			BaseEnemyArena(new Vector3(194.5f, EnemyHeight / 2, 0));
 
 			GameObject trap = At("PunchTrap", new Vector3(116, 0, 0));
 			Anim(trap, "env_punch_trap_shake_copy", "env_punch_trap_going_up_copy", "env_punch_trap_going_down_copy");

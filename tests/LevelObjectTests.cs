@@ -277,6 +277,16 @@ public class LevelObjectTests : GameTest
 	}
 
 	[Fact]
+	public void T1_TheWallBladeSlicesAnEnemyThatWalksIntoIt()
+	{
+		Load();
+		PutPlayer(186);
+		var enemy = (Brain_BaseEnemyArena)UnityEngine.Object.FindObjectOfType(typeof(Brain_BaseEnemyArena));
+		for (int i = 0; i < 60 && !Shell.ActiveStates(enemy).Any(s => s.StartsWith("Slice")); i++) Type("frames 5");
+		Assert.Contains(Shell.ActiveStates(enemy), s => s.StartsWith("SliceVertical"));
+	}
+
+	[Fact]
 	public void T2_PunchTrapsStrikeOnTheirClockAndHitThePlayer()
 	{
 		Load();
