@@ -262,6 +262,19 @@ public class EnemyTests : GameTest
 		void LateUpdate() { frozen |= Time.timeScale == 0f; }
 	}
 
+	/// <summary>P7: an attack at an unaware enemy's back is a stealth kill, for the player and for the enemy.</summary>
+	[Fact]
+	public void AnAttackFromBehindAnUnawareEnemyIsAStealthKill()
+	{
+		Level(0, 1);
+		var arena = Enemy<Brain_BaseEnemyArena>("Enemy_Arena");
+		Assert.True(Until(() => State(arena).Contains("PatrolMoveRight"), 10, 1));
+		Player.parent.position = arena.transform.position + new Vector3(-1.6f, 0, 0);
+		Type("frames 1", "key JOYSTICK_01_Attack");
+		Assert.Contains(States<PlayerActionsBrain>(), s => s.StartsWith("CombatStandNearStealthAttack"));
+		Assert.StartsWith("StealthKillFromBehind", Shell.ActiveStates(arena).Last());
+	}
+
 	/// <summary>P8: running at an enemy ahead turns into the aggressive run; attacking an unaware one from there
 	/// is the run stealth attack, which carries the player at it.</summary>
 	[Fact]

@@ -94,6 +94,16 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void TheLiftCarriesThePlayerStandingOnIt()
+	{
+		Level(0, 0);
+		Place(-32, 0.5f);
+		Assert.Equal("Lift", PlayerActionsBrain.main_.transform.parent.parent.name);
+		Type("seconds 1.5");
+		Assert.True(Position.y > 2.5f);
+	}
+
+	[Fact]
 	public void AttacksInACombo()
 	{
 		Level(0, 0);
