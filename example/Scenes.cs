@@ -27,6 +27,7 @@ public static partial class Scenes
 			Host.RegisterScene(FirstLevel + i, "Level" + (i / 3 + 1) + "_" + (i % 3 + 1), () => { BuildLevel(); level(); });
 		}
 		Host.RegisterScene(IntroCutscene, "IntroCutscene", BuildIntroCutscene);
+		Host.RegisterScene(Prototypes, "Prototypes", BuildPrototypes);
 	}
 
 	/// <summary>Resets the world and starts the program: the boot scene.</summary>
