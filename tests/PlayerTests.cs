@@ -12,7 +12,7 @@ public class PlayerTests : GameTest
 
 	static void Place(float x, float y)
 	{
-		PlayerActionsBrain.main_.transform.parent.position = new Vector3(x, y + 0.9f, 0);
+		PlayerActionsBrain.main_.transform.position = new Vector3(x, y + 0.9f, 0);
 		Host.Frame(20);
 	}
 
@@ -38,6 +38,21 @@ public class PlayerTests : GameTest
 		Assert.Contains("SecondJumpGoingUp", States<PlayerActionsBrain>());
 		Assert.True(Position.y > firstHeight + 1f);
 		Type("frames 90");
+		Assert.Contains("StandParent", States<PlayerActionsBrain>());
+		Assert.InRange(Position.y, 0.89f, 1.2f);
+	}
+
+	[Fact]
+	public void SteersInTheAirAndFallsOffALedge()
+	{
+		Level(0, 0);
+		Type("key JOYSTICK_01_Jump", "frames 5", "press JOYSTICK_01_Right", "frames 20", "release JOYSTICK_01_Right");
+		Assert.True(Position.x > 1f);
+		Type("frames 60");
+		Place(-25.8f, 4);
+		Type("press JOYSTICK_01_Left", "frames 20");
+		Assert.Contains("Fall", States<PlayerActionsBrain>());
+		Type("release JOYSTICK_01_Left", "frames 60");
 		Assert.Contains("StandParent", States<PlayerActionsBrain>());
 		Assert.InRange(Position.y, 0.89f, 1.2f);
 	}
