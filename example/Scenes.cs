@@ -28,6 +28,7 @@ public static partial class Scenes
 		}
 		Host.RegisterScene(IntroCutscene, "IntroCutscene", BuildIntroCutscene);
 		Host.RegisterScene(Prototypes, "Prototypes", BuildPrototypes);
+		Host.RegisterScene(Leftovers, "Leftovers", BuildLeftovers);
 	}
 
 	/// <summary>Resets the world and starts the program: the boot scene.</summary>
