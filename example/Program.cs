@@ -103,6 +103,9 @@ public static class Shell
 		{
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.enabled) output.WriteLine("label " + go.name + ": " + label.text.Replace("\n", " / "));
+			UITexture texture = go.GetComponent<UITexture>();
+			if (texture != null && texture.enabled && (texture.material != null || texture.mainTexture != null))
+				output.WriteLine("texture " + go.name + ": " + (texture.mainTexture != null ? texture.mainTexture.name : texture.material.name));
 			UISprite sprite = go.GetComponent<UISprite>();
 			if (sprite is UIFilledSprite filled) output.WriteLine("sprite " + go.name + ": filled " + filled.fillAmount.ToString("F2", CultureInfo.InvariantCulture));
 			else if (sprite != null && sprite.enabled) output.WriteLine("sprite " + go.name + ": " + sprite.spriteName);

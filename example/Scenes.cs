@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const int Boot = 0, MainMenu = 1, MainMenuLow = 2, Empty = 3, FirstLevel = 4, LevelCount = 6, IntroCutscene = 10;
+	public const int Boot = 0, MainMenu = 1, MainMenuLow = 2, Empty = 3, FirstLevel = 4, LevelCount = 6, IntroCutscene = 10, LastChapterLevel = 13;
 
 	static Dictionary<string, AnimationClip> clips;
 	static readonly Vector3 UIPosition = new Vector3(0, -1000, 0);
@@ -27,6 +27,7 @@ public static partial class Scenes
 			Host.RegisterScene(FirstLevel + i, "Level" + (i / 3 + 1) + "_" + (i % 3 + 1), () => { BuildLevel(); level(); });
 		}
 		Host.RegisterScene(IntroCutscene, "IntroCutscene", BuildIntroCutscene);
+		Host.RegisterScene(LastChapterLevel, "Level3_1", () => { BuildLevel(); ArenaLevel(); });
 		Host.RegisterScene(Prototypes, "Prototypes", BuildPrototypes);
 		Host.RegisterScene(Leftovers, "Leftovers", BuildLeftovers);
 	}
@@ -165,6 +166,13 @@ public static partial class Scenes
 			}
 			glm.Worlds.Add(world);
 		}
+		// The last chapter: one arena, 9 stars.
+		var last = new WorldInfo { StarsNeedToUnlock = 9 };
+		var arena = new LevelInfo { levelNo = LastChapterLevel, LevelName = "Level3_1", levelDesc = "Chapter 3 - Level 1", ParTime = 60, requiredStarsToUnlock = 9 };
+		arena.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Kanji, Amount = 2 });
+		arena.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Orb, Amount = 10 });
+		last.levels.Add(arena);
+		glm.Worlds.Add(last);
 
 		GameObject loading = Host.Prefab("LoadingScreen");
 		Add<LoadingScreenManager>(loading).ProgressBar = Add<UILabel>(Make("ProgressBar", loading));
@@ -231,6 +239,17 @@ public static partial class Scenes
 			chapter.unlockParticle = Make("UnlockParticle", b);
 			Add<ParticleSystem>(chapter.unlockParticle);
 		}
+		// The last chapter's button shows a texture: its material changes when it opens.
+		GameObject lastChapter = Make("Chapter3Button", panel);
+		Add<BoxCollider>(lastChapter);
+		Add<UITexture>(lastChapter).material = new Material { name = "Chapter_Locked" };
+		Add<SoundComponent>(Make("Sound", lastChapter));
+		Chapter6Button lastButton = Add<Chapter6Button>(lastChapter);
+		lastButton.worldNumber = 2;
+		lastButton.MENU_COMMAND = MenuController.LevelCommand;
+		lastButton.unlocked = new Material { name = "Chapter_3" };
+		lastButton.unlockParticle = Make("UnlockParticle", lastChapter);
+		Add<ParticleSystem>(lastButton.unlockParticle);
 		AddBackButton(panel);
 
 		mc.levelMenu = Menu("LevelMenu", out panel);

@@ -43,6 +43,18 @@ public class ProgressTests : GameTest
 	}
 
 	[Fact]
+	public void TheLastChapterOpensItsTextureOnceByStars()
+	{
+		Earned(9);
+		ToChapters();
+		Assert.Contains("texture Chapter3Button: Chapter_Locked", Type("look"));
+		Assert.Contains("texture Chapter3Button: Chapter_3", Type("frames 45", "look"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Chapter_1"));
+		Type("click Chapter3Button", "frames 20");
+		Assert.Contains("label Level Name: Chapter 3 - Level 1", Type("look"));
+	}
+
+	[Fact]
 	public void InTheFreeVersionALevelThatIsNotFreeOpensTheBuyScreenAndBackReturns()
 	{
 		Earned(3);
