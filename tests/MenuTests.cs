@@ -63,8 +63,8 @@ public class MenuNavigationTests : GameTest
 		Assert.Equal(new[] { "ChapterMenu" }, States<MenuController>());
 
 		Assert.Contains("selected: Chapter2Button", Type("key RightArrow", "look"));
-		Assert.Contains("selected: BackButton", Type("key RightArrow", "look"));
-		Type("key LeftArrow", "key LeftArrow", "key Return", "frames 20");
+		Assert.Contains("selected: BackButton", Type("key RightArrow", "key RightArrow", "look"));
+		Type("key LeftArrow", "key LeftArrow", "key LeftArrow", "key Return", "frames 20");
 		Assert.Equal(new[] { "LevelMenu" }, States<MenuController>());
 	}
 }
