@@ -128,6 +128,10 @@ public static partial class Scenes
 		Add<ContinueButton>(Button("ContinueButton", panel));
 		Add<TryAgainButton>(Button("TryAgainButton", panel));
 		Add<GotoMainMenuButton>(Button("MenuButton", panel));
+		GameObject replay = Make("EndLevelRecording", panel);
+		replay.AddComponent<EndLevelRecordingUIManager>();
+		Add<WatchReplayButton>(Button("WatchReplayButton", replay)).gameObject.AddComponent<UITexture>();
+		Add<ShowShareModal>(Button("ShareButton", replay));
 		EndLevelScreenManager manager = Add<EndLevelScreenManager>("EndLevelScreenManager", panel);
 		manager.starManager = stars;
 		manager.orbCounter = orbs;
@@ -309,6 +313,12 @@ public static partial class Scenes
 			hp.player_hud_hp_node_game_objects_array_[i] = node;
 		}
 		Add<PauseGameButton>(Button("PauseButton", hud));
+		// Recording (Everyplay): the record button and its blinking indicator, shown only with recording on.
+		GameObject recording = Make("InGameRecording", hud);
+		recording.AddComponent<InGameRecordingUIManager>();
+		Add<StartStopRecording>(Button("RecordButton", recording)).intervalTime = 0.5f;
+		Add<RecordIndicator>(Label("RecordIndicator", recording, "REC"));
+		Make("RecordOnLevel").AddComponent<StartRecordOnLevel>();
 		EndLevelScreen();
 		Add<DebugLevelName>(Label("LevelName", hud, ""));
 		Add<LevelTimeManager>(Label("Timer", hud, "00:00:0"));

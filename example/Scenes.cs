@@ -267,6 +267,7 @@ public static partial class Scenes
 		Add<ControlsButton>(Button("ControlsButton", panel));
 		Add<SaveGameSetting>(Button("SaveButton", panel));
 		Add<OKButton>(Button("OKButton", panel));
+		Add<RecordingOptionUI>(Button("RecordingOption", panel));
 		// The debug and cheat buttons.
 		Add<UnlockButton>(Button("UnlockButton", panel));
 		Add<SaveInfoButton>(Button("SaveInfoButton", panel)).labelSaveStatus = Label("SaveStatus", panel, "").GetComponent<UILabel>();

@@ -53,3 +53,19 @@ public class ControlSchemeTests : GameTest
 		Assert.Contains("Run", States<PlayerActionsBrain>());
 	}
 }
+
+public class RecordingTests : GameTest
+{
+	[Fact]
+	public void RecordingIsSwitchedOffSoItsButtonsNeverShow()
+	{
+		Start();
+		Type("click SettingsButton", "frames 40");
+		Assert.DoesNotContain("RecordingOption", Type("look"));
+		Type("click OKButton");
+		Load(0, 0);
+		Assert.False(GameSetting.IsRecordingEnabled);
+		Assert.DoesNotContain("RecordButton", Type("look"));
+		Assert.False(Everyplay.IsRecording());
+	}
+}
