@@ -15,6 +15,21 @@ public class LeftoverTests : GameTest
 	}
 
 	static Transform Player { get { return PlayerActionsBrain.main_.transform; } }
+
+	[Fact]
+	public void EventManagerComponentHandsItsModelsClipEventsToTheBrain()
+	{
+		Leftovers();
+		Type("frames 30");
+		var enemy = (Brain_BaseEnemy)UnityEngine.Object.FindObjectOfType(typeof(Brain_BaseEnemy));
+		var machine = (Beldatia.AI.StateMachine)typeof(AIBehaviour).GetField("m_stateMachine", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(enemy);
+		Animation model = enemy.transform.Find("enemy_02").animation;
+		model["act_on_edge1_copy"].layer = 1;
+		model.Play("act_on_edge1_copy");
+		bool heard = false;
+		for (int i = 0; i < 70 && !heard; i++) { Host.Frame(1); heard = machine.IsEventFired("ACT_ON_EDGE1_ANIMATION_END"); }
+		Assert.True(heard);
+	}
 	static GameObject Find(string name) { return GameObject.Find(name); }
 
 	/// <summary>Runs frames until the condition holds, at most the given number.</summary>
