@@ -257,17 +257,17 @@ public static partial class Scenes
 	{
 		GameObject pad = Make("JumpPad");
 		pad.transform.position = position;
-		pad.transform.localScale = new Vector3(2, 0.5f, 4);
 		pad.AddComponent<BoxCollider>().isTrigger = true;
+		((BoxCollider)pad.collider).size = new Vector3(1.5f, 0.5f, 2);
 		JumpPad jumpPad = pad.AddComponent<JumpPad>();
-		jumpPad.normal_jump_speed_ = 20;
+		jumpPad.normal_jump_speed_ = 15;
 		TriggerComponent trigger = pad.AddComponent<TriggerComponent>();
 		trigger.m_playerCollisionEnabled = true;
 		trigger.m_onEnterScript = pad.AddComponent<JumpPadOnTriggerEnterScript>();
 		Make("DirectionPoint", pad).transform.position = directionPoint;
 		GameObject model = Make("JumpPadModel", pad);
-		Anim(model, "JumpPad_Push");
-		model.AddComponent<SoundComponent>();
+		Anim(model, "jump_pad_action");
+		model.AddComponent<SoundComponent>().soundGroups = new[] { new SoundGroup { sounds = new[] { new AudioClip { name = "jump_pad" } } } };
 		return jumpPad;
 	}
 

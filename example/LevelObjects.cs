@@ -289,20 +289,10 @@ public static partial class Scenes
 			belt.AddComponent<ConveyorScript>();
 
 			// L10 jump pad (each time the player steps on it), L11 an edge to hang from
-			GameObject pad = TriggerBox("JumpPad", new Vector3(96, 0.5f, 0), new Vector3(1.5f, 1, 2));
-			At("DirectionPoint", new Vector3(98, 5, 0), pad);
-			Anim(Child("JumpPadModel", pad), "jump_pad_action");
-			Sounds(pad, "jump_pad");
-			pad.AddComponent<JumpPad>().normal_jump_speed_ = 15;
-			Trigger(pad, pad.AddComponent<JumpPadOnTriggerEnterScript>());
+			Scenes.JumpPad(new Vector3(96, 0.5f, 0), new Vector3(98, 5, 0));
 
 			Box("Ledge", "GROUND", new Vector3(107.5f, 3.25f, 0), new Vector3(3, 0.5f, 2));
-			GameObject edge = Box("Edge", "EDGE", new Vector3(106, 3.5f, 0), new Vector3(0.2f, 0.2f, 2));
-			edge.collider.isTrigger = true;
-			EdgeComponent edgeData = edge.AddComponent<EdgeComponent>();
-			edgeData.m_enabled = true;
-			edgeData.m_edgeDirection = EdgeComponent.EdgeDirection.left;
-			edgeData.m_edgeType = EdgeComponent.EdgeType.wallEdge;
+			Edge(new Vector3(106, 3.5f, 0), EdgeComponent.EdgeDirection.left, EdgeComponent.EdgeType.wallEdge);
 		}
 
 		// ---- T1-T3 hazards

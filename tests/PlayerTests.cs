@@ -103,9 +103,9 @@ public class PlayerTests : GameTest
 	public void TheJumpPadThrowsThePlayerUpward()
 	{
 		Level(0, 0);
-		Type("press JOYSTICK_01_Left", "frames 45", "release JOYSTICK_01_Left", "frames 15");
+		Type("press JOYSTICK_01_Left", "frames 50", "release JOYSTICK_01_Left", "frames 15");
 		Assert.Contains("JumpPadAction", States<PlayerActionsBrain>());
-		Assert.True(Position.y > 4f);
+		Assert.True(Position.y > 3f);
 	}
 
 	[Fact]
