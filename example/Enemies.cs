@@ -309,14 +309,13 @@ public static partial class Scenes
 		return bullet;
 	}
 
-	/// <summary>The rocket flies along its inspector direction (the target overload of FireBullet only aims
-	/// it) and on impact explodes: particle, sound, a one-frame area effect on the enemies around.</summary>
+	/// <summary>The rocket flies at its target and on impact explodes: particle, sound, a one-frame area
+	/// effect on the enemies around.</summary>
 	static GameObject RocketBullet()
 	{
 		GameObject rocket = Host.Prefab("RocketBullet");
 		BulletMovement movement = rocket.AddComponent<BulletMovement>();
 		movement.speed = 8;
-		movement.direction = Vector3.left;
 		rocket.AddComponent<BulletCollision>().sensitiveTypes = BulletTargets;
 		rocket.AddComponent<SoundComponent>().soundGroups = new[] { new SoundGroup { sounds = new[] { new AudioClip { name = "RocketExplosion" } } } };
 		AreaEffectComponent area = rocket.AddComponent<AreaEffectComponent>();

@@ -134,6 +134,20 @@ public class EnemyTests : GameTest
 		Assert.True(Fight(() => enemy.isDead && other.isDead, 30));
 	}
 
+	[Fact]
+	public void BaseEnemyNewPushesBackThePlayerWhoRunsIntoIt()
+	{
+		Level(0, 1);
+		Descend(2);
+		var enemy = Enemy<Brain_BaseEnemyNew>();
+		Type("press JOYSTICK_01_Right", "frames 70", "release JOYSTICK_01_Right");
+		Assert.True(Until(() => State(enemy).Contains("Crouch")));
+		Player.position = enemy.transform.position + new Vector3(-0.3f, 0, 0);   // run into it (the stand-in's controllers stop 0.8 apart)
+		Assert.True(Until(() => States<PlayerActionsBrain>().Contains("PushedByEnemy"), 2, 1));
+		Type("frames 30");
+		Assert.StartsWith("pushed_o", Player.GetComponent<RootMotionController>().mCurrentAnimation);
+	}
+
 	// ---- E2-E6: the ranged enemies, projectiles and prototypes
 
 	[Fact]

@@ -208,6 +208,31 @@ public class LevelObjectTests : GameTest
 	}
 
 	[Fact]
+	public void L8_TheDoorClosesWhenTheKeyIsLetGoWhileItStillOpens()
+	{
+		Load();
+		PutPlayer(-8);
+		Run("Left", 20);
+		Run("Right", 20);
+		Wait(5);
+		Assert.Equal(2, At("Door").y, 1);
+	}
+
+	[Fact]
+	public void L8_TheMovingPlatformCarriesThePlayerAtHisOwnSize()
+	{
+		Load();
+		PutPlayer(44);
+		Run("Right", 20);
+		PutPlayer(48, 3);
+		Wait(2);
+		Assert.Equal("MovingPlatform", PlayerActionsBrain.main_.transform.parent.parent.name);
+		Assert.True(Near(PlayerActionsBrain.main_.transform.lossyScale, Vector3.one));
+		Assert.InRange(Player.x, 50, 53);
+		Assert.Equal(3, Player.y, 1);
+	}
+
+	[Fact]
 	public void L9_SwingingUnbalanceSeesawAndConveyor()
 	{
 		Load();

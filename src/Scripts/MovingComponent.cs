@@ -27,6 +27,7 @@ public class MovingComponent : MonoBehaviour
 	float wait_time_left_;
 	Vector3 origin_position_;
 	Vector3 move_end_position_;
+	Vector3 move_vector_;
 
 	void Awake()
 	{
@@ -84,6 +85,7 @@ public class MovingComponent : MonoBehaviour
 	// The end is computed when the move begins, so m_moveVector may be changed until then
 	void BeginMove()
 	{
+		move_vector_ = m_moveVector;
 		if (single_move_ || !m_pingPong)
 		{
 			move_end_position_ = transform.position + m_moveVector;
@@ -97,7 +99,12 @@ public class MovingComponent : MonoBehaviour
 
 	void EndMove()
 	{
-		if (single_move_ || !m_pingPong)
+		if (!m_pingPong && m_moveVector != move_vector_)
+		{
+			// Asked for another move while moving (a pressure key let go): end toward the latest request
+			BeginMove();
+		}
+		else if (single_move_ || !m_pingPong)
 		{
 			single_move_ = false;
 			state_ = StateEnum.IDLE;

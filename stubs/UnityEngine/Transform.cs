@@ -21,9 +21,11 @@ namespace UnityEngine
 			set
 			{
 				if (value == parentValue) return;
-				Vector3 p = position; Quaternion r = rotation;
+				Vector3 p = position; Quaternion r = rotation; Vector3 s = lossyScale;
 				SetParentKeepLocal(value);
 				position = p; rotation = r;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
+				localScale = new Vector3(Div(s.x, ps.x), Div(s.y, ps.y), Div(s.z, ps.z));
 			}
 		}
 

@@ -1,29 +1,24 @@
 using UnityEngine;
 
 // A menu button that the keyboard or a gamepad can choose and press through the MenuButtonHandler.
-public class ButtonParent : MonoBehaviour
-{
+public class ButtonParent : MonoBehaviour {
 	// Position among the buttons of the shown menu.
 	protected int index;
 
-	protected void OnStart()
-	{
+	protected void OnStart() {
 		Register();
 	}
 
-	protected void OnEnable()
-	{
+	protected void OnEnable() {
 		Register();
 	}
 
-	private void Register()
-	{
+	private void Register() {
 		GameObject handler = GameObject.FindWithTag("MENUBUTTONHANDLER");
 		if (handler != null)
 			handler.GetComponent<MenuButtonHandler>().AddButton(this, index);
 	}
 
-	public virtual void Pressed(bool isDown)
-	{
+	public virtual void Pressed(bool isDown) {
 	}
 }

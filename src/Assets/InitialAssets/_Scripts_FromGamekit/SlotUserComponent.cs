@@ -1,10 +1,8 @@
 using UnityEngine;
 
 // An enemy's side of the attack slots: it attacks the player only from a slot it holds.
-public class SlotUserComponent : MonoBehaviour
-{
-	public enum CurrentSlotStatus
-	{
+public class SlotUserComponent : MonoBehaviour {
+	public enum CurrentSlotStatus {
 		NONE,
 		LEFT,
 		RIGHT
@@ -12,27 +10,23 @@ public class SlotUserComponent : MonoBehaviour
 
 	private CurrentSlotStatus current_slot_status_ = CurrentSlotStatus.NONE;
 
-	public bool RequestToTakeSlot()
-	{
+	public bool RequestToTakeSlot() {
 		if (current_slot_status_ == CurrentSlotStatus.NONE && SlotSystemComponent.main != null)
 			current_slot_status_ = SlotSystemComponent.main.TakeSlot(this);
 		return current_slot_status_ != CurrentSlotStatus.NONE;
 	}
 
-	public void FreeSlot()
-	{
+	public void FreeSlot() {
 		if (current_slot_status_ != CurrentSlotStatus.NONE && SlotSystemComponent.main != null)
 			SlotSystemComponent.main.FreeSlot(this);
 		current_slot_status_ = CurrentSlotStatus.NONE;
 	}
 
-	public CurrentSlotStatus GetCurrentSlotStatus()
-	{
+	public CurrentSlotStatus GetCurrentSlotStatus() {
 		return current_slot_status_;
 	}
 
-	void OnDestroy()
-	{
+	void OnDestroy() {
 		FreeSlot();
 	}
 }
