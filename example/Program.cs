@@ -10,9 +10,22 @@ using UnityEngine;
 
 public static class Program
 {
-	public static void Main()
+	/// <summary>An argument plays that scene after the boot, as Unity's editor plays the open scene: only the
+	/// scenes that no path of the game loads (11, 12); the catalogue's levels stay behind the menu.</summary>
+	public static void Main(string[] args)
 	{
+		if (args.Length > 0 && args[0] != Scenes.Prototypes.ToString() && args[0] != Scenes.Leftovers.ToString())
+		{
+			Console.WriteLine("scene " + args[0] + " can't be started by argument: only " + Scenes.Prototypes + " or " + Scenes.Leftovers);
+			return;
+		}
 		Scenes.Start();
+		if (args.Length > 0)
+		{
+			Host.Frame(5);
+			Application.LoadLevel(int.Parse(args[0]));
+			Host.Frame(2);
+		}
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -63,10 +76,14 @@ public static class Shell
 				break;
 			case "click":
 				string name = string.Join(" ", w.Skip(1));
-				if (!UICamera.Click(GameObject.Find(name))) output.WriteLine("nothing to click named " + name);
+				GameObject target = GameObject.Find(name);
+				string button = GUI.Drawn.FirstOrDefault(d => target == null && Flat(d) == "button: " + name);
+				if (button != null) GUI.Click(button.Substring("button: ".Length));
+				else if (!UICamera.Click(target)) output.WriteLine("nothing to click named " + name);
 				break;
 			case "look":
-				Look(output);
+				if (w.Length > 1) LookAt(string.Join(" ", w.Skip(1)), output);
+				else Look(output);
 				return true;
 			default:
 				output.WriteLine("unknown command: " + w[0] + " (press, release, key, axis, touch, move, lift, click, frames, seconds, look, quit)");
@@ -74,6 +91,12 @@ public static class Shell
 		}
 		Host.Frame();
 		return true;
+	}
+
+	/// <summary>An OnGUI text on one line, as it is typed.</summary>
+	static string Flat(string text)
+	{
+		return string.Join(" ", text.Split(new[] { ' ', '\n' }, StringSplitOptions.RemoveEmptyEntries));
 	}
 
 	static Vector2 Point(string x, string y)
@@ -96,11 +119,18 @@ public static class Shell
 		if (fade != null) output.WriteLine("camera fade " + fade.GetComponent<iTween>().amount.ToString("F2", CultureInfo.InvariantCulture));
 		GameObject player = GameObject.FindWithTag("PLAYER");
 		if (player != null) output.WriteLine("player at " + player.transform.position + " facing " + (player.transform.right.x < 0 ? "left" : "right"));
+		if (Camera.main != null) output.WriteLine("camera at " + Camera.main.transform.position);
 		foreach (AIBehaviour brain in UnityEngine.Object.FindObjectsOfType(typeof(AIBehaviour)))
 			output.WriteLine(brain.GetType().Name + " states: " + string.Join(", ", ActiveStates(brain)));
 		var buttons = new List<string>();
 		foreach (GameObject go in Host.Live().Where(g => g.activeInHierarchy))
 		{
+			foreach (AudioSource audio in go.GetComponents<AudioSource>())
+				if (audio.isPlaying && audio.clip != null) output.WriteLine("sound " + go.name + ": " + audio.clip.name);
+			ParticleSystem particles = go.GetComponent<ParticleSystem>();
+			if (particles != null && particles.isPlaying) output.WriteLine("particles " + go.name);
+			UIWidget widget = go.GetComponent<UIWidget>();
+			if (widget != null && widget.enabled && widget.alpha < 1) output.WriteLine("alpha " + go.name + ": " + widget.alpha.ToString("F2", CultureInfo.InvariantCulture));
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.enabled) output.WriteLine("label " + go.name + ": " + label.text.Replace("\n", " / "));
 			UITexture texture = go.GetComponent<UITexture>();
@@ -112,8 +142,19 @@ public static class Shell
 			if (go.collider != null && UICamera.Reaches(go) && go.GetComponents<MonoBehaviour>().Any(m => Host.HasMessage(m, "OnClick"))) buttons.Add(go.name);
 		}
 		if (buttons.Count > 0) output.WriteLine("buttons: " + string.Join(", ", buttons));
+		foreach (string drawn in GUI.Drawn) output.WriteLine("gui " + Flat(drawn));
 		MenuButtonHandler handler = (MenuButtonHandler)UnityEngine.Object.FindObjectOfType(typeof(MenuButtonHandler));
 		if (handler != null && handler.Selected != null) output.WriteLine("selected: " + handler.Selected.name);
+	}
+
+	/// <summary>One object (the active one of that name first): its position, whether it is active, its brain's states.</summary>
+	static void LookAt(string name, TextWriter output)
+	{
+		GameObject go = Host.Live().Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
+		if (go == null) { output.WriteLine("nothing named " + name); return; }
+		output.WriteLine(name + " at " + go.transform.position + (go.activeInHierarchy ? ", active" : ", inactive"));
+		foreach (AIBehaviour brain in go.GetComponents<AIBehaviour>())
+			output.WriteLine(brain.GetType().Name + " states: " + string.Join(", ", ActiveStates(brain)));
 	}
 
 	/// <summary>The brain's active states, read from its state machine.</summary>

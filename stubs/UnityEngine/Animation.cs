@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's legacy Animation: not Unity's code, written from the game's calls.
-// Clips have a length, a wrap mode and events, and no curves: a playing state advances its time each
-// frame and fires the events it crosses to the scripts of the Animation's GameObject.
+// Clips have a length, a wrap mode, events and one curve, the move of the "root_motion" bone: a playing
+// state advances its time each frame, moves that bone, and fires the events it crosses to the scripts of
+// the Animation's GameObject.
 using System;
 using System.Collections;
 using System.Collections.Generic;
