@@ -304,6 +304,20 @@ public class EnemyTests : GameTest
 		Assert.True(Player.position.x > from + 2);
 	}
 
+	[Fact]
+	public void TheRunAttackAtAnAwareEnemyLungesAtIt()
+	{
+		Level(0, 1);
+		var arena = Enemy<Brain_BaseEnemyArena>("Enemy_Arena");
+		Type("frames 60", "press JOYSTICK_01_Right");
+		Assert.True(Until(() => arena.awarenessLevel == EnemyBrainTemplate.AwarenessLevelEnum.AWARED, 3, 1));
+		Type("key JOYSTICK_01_Attack");
+		Assert.Contains("RunAttack", States<PlayerActionsBrain>());
+		float from = Player.position.x;
+		Type("frames 30");
+		Assert.True(Player.position.x > from + 1.5f);
+	}
+
 	/// <summary>U16, U17: the end screen after the waves; the best play-through is saved; Continue.</summary>
 	[Fact]
 	public void TheEndScreenShowsTheRunSavesTheBestAndContinueFollowsTheFreeVersion()

@@ -397,6 +397,8 @@ public class LevelObjectTests : GameTest
 		PutPlayer(-5);
 		Run("Left", 20);
 		Assert.False(O("DestructibleStack/DestructibleStackPiece1").rigidbody.isKinematic);
+		Run("Left", 60);
+		Assert.True(Player.x < -11.8);                                        // at the door: its debris (layer Destroyed) stops nobody
 	}
 
 	// ---- C1-C3: camera
@@ -452,6 +454,7 @@ public class LevelObjectTests : GameTest
 		Assert.True(C<AudioSource>("MainPlayer/PlayerAvatar/Managers/MusicsManager").volume < 0.5f);
 		Wait(3);
 		Assert.Equal(new[] { "GameEnd" }, States<PlayerActionsBrain>());
+		Assert.InRange(Player.x, 176.8f, 178);                               // walked toward the sensei
 		Assert.True(O("iTween Camera Fade").GetComponent<iTween>().amount > 0.3f);
 		Wait(2);
 		Assert.Contains("label CreditsText: Credits", Look());

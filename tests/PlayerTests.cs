@@ -87,6 +87,17 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void RunsUpAWallAfterAnAirDash()
+	{
+		Level(0, 0);
+		Place(9, 0);
+		Type("press JOYSTICK_01_Right", "frames 5", "key JOYSTICK_01_Jump", "frames 5", "key JOYSTICK_01_AirDash", "frames 20");
+		Assert.Contains("WallRun", States<PlayerActionsBrain>());
+		Type("frames 20");
+		Assert.True(Position.y > 4.5f);
+	}
+
+	[Fact]
 	public void HangsOnAWallEdgeAndClimbsOnTop()
 	{
 		Level(0, 0);

@@ -274,8 +274,9 @@ namespace UnityEngine
 				switch (s.wrapMode)
 				{
 					case WrapMode.ClampForever:
+						// Holds the last frame while its time goes on growing, as in Unity
 						if (prev < len) Fire(s, prev, len, true);
-						s.time = len;
+						s.time = now;
 						break;
 					default:
 						Fire(s, prev, len, true);

@@ -66,7 +66,7 @@ namespace UnityEngine
 
 		static Physics() { Reset(); }
 
-		/// <summary>Default gravity, no pairs; IGNORE_ALL collides with no layer, BodyParts not with the characters.</summary>
+		/// <summary>Default gravity, no pairs; IGNORE_ALL collides with no layer, BodyParts and Destroyed not with the characters.</summary>
 		internal static void Reset()
 		{
 			gravity = new Vector3(0f, -9.81f, 0f);
@@ -74,9 +74,10 @@ namespace UnityEngine
 			Array.Clear(ignored, 0, ignored.Length);
 			int none = LayerMask.NameToLayer("IGNORE_ALL");
 			if (none >= 0) for (int l = 0; l < 32; l++) IgnoreLayerCollision(none, l, true);
-			// The project's matrix: a dead enemy's body (BodyParts) no longer stops the characters.
+			// The project's matrix: a dead enemy's body (BodyParts) and debris (Destroyed) no longer stop the characters.
 			foreach (string l in new[] { "CHARACTER_CONTROLLER_DEFAULT", "ENEMY", "CHARACTER_JUMP_GOING_UP" })
-				IgnoreLayerCollision(LayerMask.NameToLayer("BodyParts"), LayerMask.NameToLayer(l), true);
+				foreach (string gone in new[] { "BodyParts", "Destroyed" })
+					IgnoreLayerCollision(LayerMask.NameToLayer(gone), LayerMask.NameToLayer(l), true);
 		}
 
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
