@@ -188,17 +188,11 @@ public static partial class Scenes
 	/// (RangedWeaponComponent.Fire(transform)). It also holds the prototype EnemyDamage.</summary>
 	public static GameObject Ghasem(Vector3 position)
 	{
-		GameObject root = Make("Enemy_Ghasem", null, "ENEMY");
-		root.layer = 9;
-		root.AddComponent<BoxCollider>().size = new Vector3(0.8f, EnemyHeight, 0.8f);
-		root.AddComponent<DamageComponent>().currentDamage = 10;
-		root.AddComponent<HitComponent>().hitPoint = 1;
-		root.AddComponent<RootMotionController>();
+		GameObject root = Make("Enemy_Ghasem");
+		Body(root, 1);
 		Ranged(root, "PistolBullet");
-		root.AddComponent<BaseEnemyExtrinsicEventsManager>();
 		root.AddComponent<Ghasem>();
 		root.AddComponent<EnemyDamage>().hitpoint = 5;
-		Make("root_motion", root);
 		Enemy03(root, false);
 		root.transform.rotation = Quaternion.Euler(0, 180, 0);
 		return Place(root, position);

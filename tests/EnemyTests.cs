@@ -215,6 +215,16 @@ public class EnemyTests : GameTest
 		Assert.True(ghasem == null);
 	}
 
+	[Fact]
+	public void TheKusarigamaCatchesGhasemFromMediumRange()
+	{
+		Level(0, 1);
+		Descend(6);
+		RunTo(Enemy<Ghasem>().transform.position.x - 6);
+		Type("key JOYSTICK_01_Attack", "frames 10");
+		Assert.Contains("KusariGamaInteractionParent", States<PlayerActionsBrain>());
+	}
+
 	// ---- S1-S3: the spawners and waves
 
 	[Fact]
