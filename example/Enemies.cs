@@ -91,6 +91,7 @@ public static partial class Scenes
 		chunk.AddComponent<RagdollTest>();
 		chunk.AddComponent<SkinnedMeshRenderer>().enabled = false;
 		GameObject bones = Make("Bip001", chunk);
+		RagdollBone(bones);
 		foreach (string path in particles)
 		{
 			string[] names = path.Split('/');
@@ -261,16 +262,27 @@ public static partial class Scenes
 		return brain;
 	}
 
-	/// <summary>Bip001/Bip001 Spine/Bip001 Spine1 (the blood particles of the paired kills)/Bip001 Neck.</summary>
+	/// <summary>Bip001/Bip001 Spine/Bip001 Spine1 (the blood particles of the paired kills)/Bip001 Neck;
+	/// the pelvis and the neck are the ragdoll's bodies.</summary>
 	static GameObject Bones(GameObject model)
 	{
 		GameObject spine1 = Chain(model, "Bip001", "Bip001 Spine", "Bip001 Spine1");
+		RagdollBone(model.transform.Find("Bip001").gameObject);
 		foreach (string blood in new[] { "Kusarigama", "StealthKill_02", "StealthKill_Jump_Flow" })
 			Particle("Particle_Prefab_Blood_" + blood, spine1);
 		GameObject neck = Make("Bip001 Neck", spine1);
+		RagdollBone(neck);
 		Particle("Particle_Prefab_Blood_DiveKill", neck);
 		Particle("Particle_Prefab_Blood_StealthKill_Blood", neck);
 		return spine1;
+	}
+
+	/// <summary>A ragdoll body as the prefab holds it: kinematic, its collider off until RagdollTest lets it fall.</summary>
+	static void RagdollBone(GameObject bone)
+	{
+		bone.AddComponent<Rigidbody>().isKinematic = true;
+		bone.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.4f, 0.4f);
+		bone.collider.enabled = false;
 	}
 
 	/// <summary>The skinned mesh; its visibility switches the enemy on and off (DisablerComponent, X1).</summary>

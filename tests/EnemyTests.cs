@@ -167,6 +167,10 @@ public class EnemyTests : GameTest
 		Type("release JOYSTICK_01_Right");
 		Assert.True(Fight(() => sniper.isDead));
 		Assert.True(Gone(sniper));
+		Rigidbody pelvis = sniper.transform.Find("enemy_04/Bip001").rigidbody;   // its ragdoll is thrown
+		Assert.True(Until(() => !pelvis.isKinematic && pelvis.collider.enabled, 2, 1));
+		Type("frames 10");
+		Assert.True(Vector3.Distance(pelvis.transform.position, sniper.transform.position) > 1);
 	}
 
 	[Fact]
