@@ -378,6 +378,8 @@ public static partial class Scenes
 	{
 		Box("Floor" + floor, "GROUND", OnFloor(floor, 23, -0.5f), new Vector3(46, 1, 4));
 		if (wall) Box("Wall" + floor, "WALL", OnFloor(floor, 45.5f, 2), new Vector3(1, 4, 4));
+		// Where the player lands from the floor above: respawns put him back here.
+		Checkpoint(OnFloor(floor, 10, 1), false).transform.localScale = new Vector3(12, 2, 4);
 	}
 
 	/// <summary>Level1_2: on floor 0 the Arena enemy (right of the start); down the descent to the left one
@@ -387,6 +389,7 @@ public static partial class Scenes
 	{
 		Add<MovementSlotOwnerComponent>("MovementSlotOwner");
 		GameObject.Find("MainCamera").GetComponent<MainCameraComponent>().m_moveSpeed = 40;
+		Checkpoint(new Vector3(0, 1, 0), true);
 
 		// E1, floor 0: the Arena enemy patrols between a marker and a wall.
 		Marker("PatrolMarker", new Vector3(10, 1, 0));

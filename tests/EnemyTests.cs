@@ -54,19 +54,22 @@ public class EnemyTests : GameTest
 
 	bool PlayerHit() { return States<PlayerActionsBrain>().Any(s => s.StartsWith("HitThenRespawn") || s.StartsWith("HitOnAir")); }
 
-	/// <summary>Strikes the nearest enemy that can still be hit, turning to it first, until done.</summary>
-	bool Fight(Func<bool> done, int seconds = 20)
+	/// <summary>Strikes the nearest enemy that can still be hit, turning to it first (running back to it
+	/// after a respawn), until done.</summary>
+	bool Fight(Func<bool> done, int seconds = 20, float reach = 3)
 	{
 		return Until(() =>
 		{
 			if (done()) return true;
 			EnemyBrainTemplate near = UnityEngine.Object.FindObjectsOfType(typeof(EnemyBrainTemplate)).Cast<EnemyBrainTemplate>()
-				.Where(e => e.hit_enabled() && e.enabled && Mathf.Abs(e.transform.position.y - Player.position.y) < 2)
+				.Where(e => e.hit_enabled() && Mathf.Abs(e.transform.position.y - Player.position.y) < 2)
 				.OrderBy(e => Mathf.Abs(e.transform.position.x - Player.position.x)).FirstOrDefault();
-			if (near != null && Mathf.Abs(near.transform.position.x - Player.position.x) < 3)
+			if (near == null) return false;
+			string side = near.transform.position.x > Player.position.x ? "Right" : "Left";
+			if (Mathf.Abs(near.transform.position.x - Player.position.x) >= reach) Type("press JOYSTICK_01_" + side, "frames 3", "release JOYSTICK_01_" + side);
+			else
 			{
-				bool right = near.transform.position.x > Player.position.x;
-				if (right != Player.right.x > 0) Type("key JOYSTICK_01_" + (right ? "Right" : "Left"));
+				if ((side == "Right") != Player.right.x > 0) Type("key JOYSTICK_01_" + side);
 				Type("key JOYSTICK_01_Attack", "frames 15");
 			}
 			return false;
@@ -162,6 +165,7 @@ public class EnemyTests : GameTest
 		Assert.True(Until(() => State(sniper).Contains("Fire")));
 		Assert.True(Until(PlayerHit));                                            // the bullet
 		Assert.True(Until(() => States<PlayerActionsBrain>().Contains("Stand")));
+		Assert.InRange(Player.position.x, Scenes.OnFloor(3, 4).x, Scenes.OnFloor(3, 16).x);   // back at the floor's checkpoint
 		Type("press JOYSTICK_01_Right");                                         // close by it strikes
 		Assert.True(Until(() => State(sniper).Contains("MeleeAttack"), 5, 1));
 		Type("release JOYSTICK_01_Right");
@@ -224,8 +228,9 @@ public class EnemyTests : GameTest
 	{
 		Level(0, 1);
 		Descend(6);
-		RunTo(Enemy<Ghasem>().transform.position.x - 6);
-		Type("key JOYSTICK_01_Attack", "frames 10");
+		Type("key JOYSTICK_01_Right", "frames 20");
+		Player.position = Enemy<Ghasem>().transform.position - new Vector3(6, 0, 0);   // set down in range, before its first bullet comes
+		Type("key JOYSTICK_01_Attack");
 		Assert.Contains("KusariGamaInteractionParent", States<PlayerActionsBrain>());
 	}
 
@@ -279,7 +284,7 @@ public class EnemyTests : GameTest
 		Type("press JOYSTICK_01_Right", "frames 40", "release JOYSTICK_01_Right");
 		Assert.True(Until(PlayerHit));
 		Assert.True(Until(() => States<PlayerActionsBrain>().Contains("Stand")));
-		Assert.True(Fight(() => TimeWatch.frozen, 30));
+		Assert.True(Fight(() => TimeWatch.frozen, 30, 2.5f));                 // near blows, not the kusarigama's slice
 		Assert.True(Until(() => Time.timeScale == 1f, 1, 1));
 	}
 
