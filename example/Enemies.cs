@@ -459,6 +459,7 @@ public static partial class Scenes
 		target.AddComponent<TargetHit>();
 		BaseEnemyArena(OnFloor(9, 10), Brain_BaseEnemyArena.BaseEnemyInitialEventsEnum.PATROL_INPLACE_LEFT);
 		BaseEnemyArena(OnFloor(9, 30), Brain_BaseEnemyArena.BaseEnemyInitialEventsEnum.PATROL_INPLACE_RIGHT);
+		Exit(OnFloor(9, 44, 2), new Vector3(1, 4, 4));                 // the bottom floor's end
 	}
 
 	/// <summary>A Spawner whose children tagged SPAWNPOINT are its spawn points.</summary>

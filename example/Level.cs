@@ -194,6 +194,40 @@ public static partial class Scenes
 		lift.m_moveVector = new Vector3(0, 3, 0);
 		lift.m_speed = 2;
 		lift.m_delay = 1;
+		TutorialFights();
+		Exit(new Vector3(-19.75f, 1, 0), new Vector3(0.5f, 2, 4));
+	}
+
+	/// <summary>Under the ledge, past the spikes: the scripted fights that teach the attack, each behind a trigger
+	/// that locks the combat. The first is finished from behind; the second stops time until the player strikes.</summary>
+	static void TutorialFights()
+	{
+		Add<MovementSlotOwnerComponent>("MovementSlotOwner");
+		GameObject unaware = BaseEnemyArena(new Vector3(-25.5f, EnemyHeight / 2, 0), Brain_BaseEnemyArena.BaseEnemyInitialEventsEnum.PATROL_INPLACE_RIGHT);
+		TutorialTrigger<TutorialCombatStealthCombatDisablerScript>("StealthTutorialLock", -28);
+		TutorialTrigger<TutorialCombatStealthCombatPushEventToBrainScript>("StealthTutorialStart", -27.25f).tutorial_selected_enemy_ = unaware.GetComponent<EnemyBrainTemplate>();
+		GameObject fighter = BaseEnemyArena(new Vector3(-21.5f, EnemyHeight / 2, 0), Brain_BaseEnemyArena.BaseEnemyInitialEventsEnum.PATROL_INPLACE_RIGHT);
+		TutorialTrigger<TutorialCombat1WCTutorialCombatDisablerScript>("CombatTutorialLock", -24);
+		TutorialTrigger<TutorialCombat1WCTutorialStopForEnemyActionScript>("CombatTutorialStart", -23.5f).tutorial_enemy_ = fighter.GetComponent<EnemyBrainTemplate>();
+	}
+
+	static T TutorialTrigger<T>(string name, float x) where T : Script_SuperType
+	{
+		TriggerComponent trigger = Trigger(name, new Vector3(x, 1.5f, 0), null);
+		T script = trigger.gameObject.AddComponent<T>();
+		trigger.m_onEnterScript = script;
+		return script;
+	}
+
+	/// <summary>The level's exit: a trigger whose environment weapon (no damage) hands the player LEVEL_COMPLETED.</summary>
+	public static void Exit(Vector3 position, Vector3 size)
+	{
+		GameObject exit = Make("LevelExit");
+		exit.transform.position = position;
+		exit.transform.localScale = size;
+		exit.AddComponent<BoxCollider>().isTrigger = true;
+		exit.AddComponent<DamageComponent>();
+		exit.AddComponent<EnvironmentWeapon_OnTriggerEnter>().m_event = "LEVEL_COMPLETED";
 	}
 
 	static TriggerComponent Trigger(string name, Vector3 position, Script_SuperType script)

@@ -159,9 +159,10 @@ public static partial class Scenes
 				if (l == 0) level.requiredStarsToUnlock = 3 * w;
 				else if (w == 1 && l == 2) level.requiredStarsToUnlock = 6;
 				else level.preReqLevelNo = levelNo - 1;
-				// OrbCounterComponent reads the orbs at index 1
-				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Kanji, Amount = 2 });
-				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Orb, Amount = 10 });
+				// OrbCounterComponent reads the orbs at index 1; Level1_1 and Level1_2 hold none
+				bool none = w == 0 && l < 2;
+				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Kanji, Amount = none ? 0 : 2 });
+				level.CollectableItems.Add(new CollectableItem { CollectableName = GeneralEnums.CollectableTypes.Orb, Amount = none ? 0 : 10 });
 				world.levels.Add(level);
 			}
 			glm.Worlds.Add(world);

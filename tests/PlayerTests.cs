@@ -129,6 +129,25 @@ public class PlayerTests : GameTest
 		Assert.True(Position.y > 2.5f);
 	}
 
+	/// <summary>P16: under the ledge, the scripted fights lock the combat and wait for the attack: a stealth kill
+	/// from behind, then a fight that stops time until the player strikes.</summary>
+	[Fact]
+	public void TheScriptedFightsWaitForTheAttack()
+	{
+		Level(0, 0);
+		Place(-29, 0);
+		Type("press JOYSTICK_01_Right", "frames 40", "release JOYSTICK_01_Right", "frames 10");
+		Assert.Contains("TutorialStealthFinishStand", States<PlayerActionsBrain>());
+		Type("key JOYSTICK_01_Attack", "frames 10");
+		Assert.Contains("CombatStandNearStealthAttack02", States<PlayerActionsBrain>());
+		Type("frames 90", "press JOYSTICK_01_Right", "frames 30", "release JOYSTICK_01_Right", "seconds 2");
+		Assert.Contains("TutorialCombat1WC", States<PlayerActionsBrain>());
+		Assert.Equal(0, Time.timeScale);
+		Type("key JOYSTICK_01_Attack", "frames 30");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(PlayerActionsBrain.main_.tutorial_enabled_);
+	}
+
 	[Fact]
 	public void AttacksInACombo()
 	{

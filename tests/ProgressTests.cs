@@ -42,6 +42,22 @@ public class ProgressTests : GameTest
 		Assert.Contains("label Level Name: Chapter 2 - Level 1", Type("look"));
 	}
 
+	/// <summary>U16, U17 in chapter 1: the exit ends Level1_1 under its par with the three stars saved (all of its
+	/// none orbs and kanji); Continue goes on to Level1_2.</summary>
+	[Fact]
+	public void AChapterOneLevelEndsAtItsExitWithItsStarsAndContinueGoesOn()
+	{
+		Environment.SetEnvironmentVariable("UNITY_DEVICE_MODEL", "SHIELD");
+		Level(0, 0);
+		PlayerActionsBrain.main_.transform.position = new Vector3(-20.6f, 0.9f, 0);   // past the tutorial fights
+		Type("frames 20", "press JOYSTICK_01_Right", "frames 10", "release JOYSTICK_01_Right", "seconds 3");
+		Assert.Equal(new[] { "EndLevelStats" }, States<PauseMenuController>());
+		Assert.Contains("sprite Star3: Star", Type("look"));
+		Assert.Equal(3, PlayerPrefs.GetInt("Level_" + Scenes.FirstLevel + "_Score"));
+		Type("click ContinueButton", "frames 30");
+		Assert.Equal(Scenes.FirstLevel + 1, Application.loadedLevel);
+	}
+
 	[Fact]
 	public void TheLastChapterOpensItsTextureOnceByStars()
 	{

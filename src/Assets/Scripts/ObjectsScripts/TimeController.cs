@@ -1,7 +1,8 @@
 using UnityEngine;
 
 // Time-scale effects on the player: a freeze on a hit, slow motion; the scale is held each frame and
-// comes back to normal after the given real-time duration (at once, or linearly).
+// comes back to normal after the given real-time duration (at once, or linearly). Switched off (by the
+// pause menu or a tutorial that stops time) it makes none.
 public class TimeController : MonoBehaviour
 {
 	private float startTime;
@@ -16,6 +17,8 @@ public class TimeController : MonoBehaviour
 
 	public void shrinkTime(float timeScale, float duration, bool linear = false)
 	{
+		if (!enabled)
+			return;
 		Time.timeScale = timeScale;
 		shrunkScale = timeScale;
 		linearReturn = linear;
