@@ -77,7 +77,7 @@ public static class Shell
 			case "click":
 				string name = string.Join(" ", w.Skip(1));
 				GameObject target = GameObject.Find(name);
-				string button = GUI.Drawn.FirstOrDefault(d => target == null && Flat(d) == "button: " + name);
+				string button = target == null ? GUI.Drawn.FirstOrDefault(d => Flat(d) == "button: " + name) : null;
 				if (button != null) GUI.Click(button.Substring("button: ".Length));
 				else if (!UICamera.Click(target)) output.WriteLine("nothing to click named " + name);
 				break;
