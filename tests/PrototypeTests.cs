@@ -87,7 +87,7 @@ public class PrototypeTests : GameTest
 		GUI.Click("Retry");
 		Type("frames 3");
 		Assert.Contains(Host.Log, l => l.Contains("Ixveto - Level 02 - Sigma Test Scene"));
-		Assert.Null(GameObject.Find("Runner"));
+		Assert.Equal(Scenes.Prototypes, Application.loadedLevel);                // not in the build settings: it stays
 	}
 
 	[Fact]

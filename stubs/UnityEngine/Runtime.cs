@@ -92,7 +92,7 @@ namespace UnityEngine
 		internal static void SetLoaded(int index, string name) { loadedLevel = index; loadedLevelName = name; }
 
 		public static void LoadLevel(int index) { Host.RequestLoad(index); }
-		public static void LoadLevel(string name) { Host.RequestLoad(Index(name)); }
+		public static void LoadLevel(string name) { int i = Index(name); if (i >= 0) Host.RequestLoad(i); }
 		public static AsyncOperation LoadLevelAsync(int index) { return Host.RequestLoadAsync(index); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoadAsync(Index(name)); }
 
@@ -100,7 +100,7 @@ namespace UnityEngine
 		{
 			int i = Host.SceneIndex(name);
 			if (i < 0) Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it is not added to the build settings.");
-			return i < 0 ? int.MaxValue : i;
+			return i;
 		}
 
 		public static void OpenURL(string url) { Debug.Write("Application.OpenURL: would open " + url); }
