@@ -60,7 +60,9 @@ public static partial class Scenes
 		GameObject managers = Make("Managers", avatar);
 		managers.AddComponent<Managers>();
 		GameObject music = Make("MusicsManager", managers);
-		music.AddComponent<AudioSource>().clip = new AudioClip { name = "LevelMusic" };
+		AudioSource musicSource = music.AddComponent<AudioSource>();
+		musicSource.clip = new AudioClip { name = "LevelMusic" };
+		musicSource.playOnAwake = false;
 		music.AddComponent<AudioLowPassFilter>();
 		music.AddComponent<MusicsManager>();
 

@@ -467,7 +467,9 @@ public static partial class Scenes
 			Checkpointed(zoom, null, Find("MainCameraTarget").GetComponent<PlayerFollowerComponent>());
 
 			GameObject end = TriggerBox("LevelEnd", new Vector3(176, 1, 0), new Vector3(1, 2, 2));
-			Add<AudioSource>(end).clip = Clip("level_end_theme");
+			AudioSource endSound = Add<AudioSource>(end);
+			endSound.clip = Clip("level_end_theme");
+			endSound.playOnAwake = false;
 			TestLevelEnd cutscene = end.AddComponent<TestLevelEnd>();
 			Anim(Child("LevelEndCamera", Child("LevelEndCameraRig", end)), "level_end_camera");
 			Anim(At("Sensei", new Vector3(179, 0, 0), null, "SENSEI"), "sensei_end");
@@ -485,7 +487,9 @@ public static partial class Scenes
 		static void SoundsAndEffects()
 		{
 			GameObject waterfall = TriggerBox("WaterfallSound", new Vector3(162, 1, 0), new Vector3(2, 2, 2));
-			Add<AudioSource>(waterfall).clip = Clip("waterfall");
+			AudioSource waterfallSound = Add<AudioSource>(waterfall);
+			waterfallSound.clip = Clip("waterfall");
+			waterfallSound.playOnAwake = false;
 			waterfall.AddComponent<SFXTrigger>();
 			GameObject wind = TriggerBox("WindSound", new Vector3(165, 1, 0), new Vector3(2, 2, 2));
 			AudioSource gust = Child("Gust", wind).AddComponent<AudioSource>();

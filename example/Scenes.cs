@@ -200,7 +200,9 @@ public static partial class Scenes
 		GameObject camera = Make("Main Camera", null, "MainCamera");
 		Add<Camera>(camera);
 		Add<CameraFadeComponent>(camera);
-		Add<AudioSource>(Make("MusicPlayer")).clip = new AudioClip { name = "Intro" };
+		AudioSource music = Add<AudioSource>(Make("MusicPlayer"));
+		music.clip = new AudioClip { name = "Intro" };
+		music.playOnAwake = false;
 		GameObject cutscene = Make("Cutscene");
 		Anim(cutscene, "Intro_Cutscene");
 		Add<Cutscene>(cutscene).cutsceneLabel = Label("CutsceneText", cutscene, "").GetComponent<UILabel>();

@@ -149,6 +149,9 @@ public class EnemyTests : GameTest
 		Assert.True(Until(() => States<PlayerActionsBrain>().Contains("PushedByEnemy"), 2, 1));
 		Type("frames 30");
 		Assert.StartsWith("pushed_o", Player.GetComponent<RootMotionController>().mCurrentAnimation);
+		Assert.True(Until(() => States<PlayerActionsBrain>().Contains("Stand"), 2, 1));
+		Assert.True(Player.position.x < enemy.transform.position.x - 1);        // thrown back, clear of it
+		Assert.False(Until(() => States<PlayerActionsBrain>().Contains("PushedByEnemy"), 1, 1));   // not thrown again
 	}
 
 	// ---- E2-E6: the ranged enemies, projectiles and prototypes

@@ -477,6 +477,7 @@ public class LevelObjectTests : GameTest
 		Assert.Equal(0.5f, music.volume);
 		Assert.False(music.mute);
 		Assert.True(waterfall.mute);
+		Assert.False(music.isPlaying || waterfall.isPlaying || gust.isPlaying);   // each waits for its trigger
 
 		PutPlayer(160);
 		Run("Right", 12);
@@ -485,11 +486,11 @@ public class LevelObjectTests : GameTest
 		Wait(0.5f);
 		Assert.Equal(1, waterfall.volume);
 		Run("Right", 18);
-		Assert.True(gust.enabled);
+		Assert.True(gust.isPlaying);
 		Wait(0.5f);
 		Assert.Equal(0, waterfall.volume);
 		Run("Right", 15);
-		Assert.False(gust.enabled);
+		Assert.False(gust.isPlaying);
 	}
 
 	[Fact]

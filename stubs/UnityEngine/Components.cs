@@ -87,9 +87,13 @@ namespace UnityEngine
 		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
 		public bool mute;
 		public bool loop;
+		/// <summary>On, as in Unity: the source plays its clip when it is enabled or its object activated.</summary>
+		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
+		void OnEnable() { if (playOnAwake) Play(); }
+		void OnDisable() { Stop(); }
 	}
 
 	public sealed class ParticleSystem : Component

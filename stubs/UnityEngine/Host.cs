@@ -200,7 +200,7 @@ namespace UnityEngine
 				c.awoken = true;
 				if (c is MonoBehaviour) Send(c, "Awake");
 			}
-			if (c is MonoBehaviour b && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "OnEnable");
+			if (c is Behaviour b && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "OnEnable");
 		}
 
 		static IEnumerable<GameObject> Subtree(GameObject go)
@@ -225,7 +225,7 @@ namespace UnityEngine
 			{
 				if (!g.activeInHierarchy) continue;
 				foreach (Component c in g.components.ToArray())
-					if (c is MonoBehaviour b && b.awoken && b.enabled) Send(b, "OnDisable");
+					if (c is Behaviour b && b.awoken && b.enabled) Send(b, "OnDisable");
 				coroutines.RemoveAll(k => k.owner.gameObject == g);
 			}
 		}
@@ -279,7 +279,7 @@ namespace UnityEngine
 		static void End(Component c)
 		{
 			bool live = !c.gameObject.IsAsset && c.awoken;
-			if (live && c is MonoBehaviour b && b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnDisable");
+			if (live && c is Behaviour b && b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnDisable");
 			if (live && c is MonoBehaviour) Send(c, "OnDestroy");
 			c.destroyed = true;
 			coroutines.RemoveAll(k => k.owner == c);
