@@ -126,7 +126,8 @@ public static class Shell
 		foreach (GameObject go in Host.Live().Where(g => g.activeInHierarchy))
 		{
 			foreach (AudioSource audio in go.GetComponents<AudioSource>())
-				if (audio.isPlaying && audio.clip != null) output.WriteLine("sound " + go.name + ": " + audio.clip.name);
+				if (audio.isPlaying && audio.clip != null)
+					output.WriteLine("sound " + go.name + ": " + audio.clip.name + (audio.mute ? ", muted" : audio.volume < 1 ? ", volume " + audio.volume.ToString("F2", CultureInfo.InvariantCulture) : ""));
 			ParticleSystem particles = go.GetComponent<ParticleSystem>();
 			if (particles != null && particles.isPlaying) output.WriteLine("particles " + go.name);
 			UIWidget widget = go.GetComponent<UIWidget>();
