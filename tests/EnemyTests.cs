@@ -264,7 +264,11 @@ public class EnemyTests : GameTest
 		Assert.Equal(1, count("Spawner1"));
 		Assert.True(manager.activated);
 		Assert.True(Fight(() => count("Spawner2") == 3 && !manager.activated, 40));
-		Assert.Equal(2, manager.nextWave);
+		manager.singleUse = false;                                                // entered again, it runs its waves again
+		Player.position = manager.transform.position + new Vector3(-4, 0, 0);
+		Type("frames 60", "press JOYSTICK_01_Right", "frames 40", "release JOYSTICK_01_Right", "seconds 1");
+		Assert.True(manager.activated);
+		Assert.Equal(4, count("Spawner2"));
 	}
 
 	[Fact]

@@ -640,7 +640,7 @@ public class LevelObjectTests : GameTest
 		follower.locked = follower.lock_camera_x_ = true;
 		other.ResetToCheckpoint();
 		Assert.True(box.renderer.enabled);
-		Assert.False(box.collider.enabled);
+		Assert.True(box.collider.enabled);                                     // a BoxCollider, by its own type's name
 		Assert.True(box.rigidbody.IsSleeping() && box.rigidbody.angularVelocity == Vector3.zero);
 		Assert.False(follower.locked || follower.lock_camera_x_);
 		other.enabled = false;

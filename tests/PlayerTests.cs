@@ -143,9 +143,11 @@ public class PlayerTests : GameTest
 		Type("frames 90", "press JOYSTICK_01_Right", "frames 30", "release JOYSTICK_01_Right", "seconds 2");
 		Assert.Contains("TutorialCombat1WC", States<PlayerActionsBrain>());
 		Assert.Equal(0, Time.timeScale);
-		Type("key JOYSTICK_01_Attack", "frames 30");
+		Type("key JOYSTICK_01_Attack", "frames 40");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(PlayerActionsBrain.main_.tutorial_enabled_);
+		Assert.True(PlayerActionsBrain.main_.GetComponent<TimeController>().enabled);   // on again, as before the pause
+		Assert.True(PlayerActionsBrain.main_.GetComponent<DebugTimeController>().enabled);
 	}
 
 	[Fact]

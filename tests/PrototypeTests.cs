@@ -66,14 +66,14 @@ public class PrototypeTests : GameTest
 	{
 		Prototypes();
 		Transform next = GameObject.Find("NextPlatform").transform, platform = GameObject.Find("ButtonPlatform").transform;
-		Type("axis Horizontal 0.25", "frames 60");                               // SimpleMove: x += axis a frame
+		Type("axis Horizontal 1", "frames 180");                                 // SimpleMove: 5 units a second at full axis
 		Assert.Contains("Enter", Host.Log);                                      // MovingPlatformTriggerComponent
 		Assert.Contains("Exit", Host.Log);
 		Assert.Equal(new Vector3(314, -0.5f, 0), next.position);                 // NextPlatformTrigger brings its platform
 		Assert.Equal(new Vector3(0, 0, -15), GameObject.Find("NextPlatformTrigger").transform.position);
-		Type("frames 20");
+		Type("frames 60");
 		Assert.Equal(new Vector3(324, -0.5f, 0), platform.position);            // ButtonTrigger: in, the platform comes
-		Type("frames 20", "seconds 1.1");
+		Type("frames 60", "seconds 1.1");
 		Assert.Equal(new Vector3(0, 0, -300), platform.position);               // out, it goes away after TimeToWait
 		Type("frames 40");
 		Assert.True(GameObject.Find("LevelCompleteTrigger").GetComponent<Script_PointScreen>().enabled);
