@@ -134,6 +134,10 @@ public class EnemyTests : GameTest
 		Type("press JOYSTICK_01_Right", "frames 70", "release JOYSTICK_01_Right");
 		Assert.True(Until(() => enemy.awarenessLevel == EnemyBrainTemplate.AwarenessLevelEnum.AWARED));
 		Assert.Equal(EnemyBrainTemplate.AwarenessLevelEnum.AWARED, other.awarenessLevel);   // it faces the wall: alerted
+		enemy.GetComponent<HitComponent>().SetEnemydamageComponent(PlayerActionsBrain.main_.GetComponent<DamageComponent>());
+		enemy.PushEvent("HIT_C_1");                                               // a blow, as the player's weapon gives it
+		Assert.Contains("HitLeft", State(enemy));
+		Assert.False(enemy.isDead);                                               // one blow leaves it standing
 		Assert.True(Fight(() => enemy.isDead && other.isDead, 30));
 	}
 
@@ -176,6 +180,7 @@ public class EnemyTests : GameTest
 		Assert.True(Gone(sniper));
 		Rigidbody pelvis = sniper.transform.Find("enemy_04/Bip001").rigidbody;   // its ragdoll is thrown
 		Assert.True(Until(() => !pelvis.isKinematic && pelvis.collider.enabled, 2, 1));
+		Assert.True(pelvis.velocity.y > 0);                                      // up, as the killing blow sends it
 		Type("frames 10");
 		Assert.True(Vector3.Distance(pelvis.transform.position, sniper.transform.position) > 1);
 	}
@@ -339,6 +344,7 @@ public class EnemyTests : GameTest
 		Assert.True(Until(() => arena.awarenessLevel == EnemyBrainTemplate.AwarenessLevelEnum.AWARED, 3, 1));
 		Type("key JOYSTICK_01_Attack");
 		Assert.Contains("RunAttack", States<PlayerActionsBrain>());
+		Assert.Equal(new Vector3(0.75f, 0, 0), Player.GetComponent<CombatComponent>().m_currentWeaponSphereOffsetRight);   // its shorter reach
 		float from = Player.position.x;
 		Type("frames 30");
 		Assert.True(Player.position.x > from + 1.5f);
@@ -486,6 +492,39 @@ public class EnemyTests : GameTest
 		wave[1].isDead = true;
 		Type("frames 1");
 		Assert.True(waves.IsFinished());
+	}
+
+	class Counted : Script_SuperType
+	{
+		public int runs;
+		public override void Run(GameObject inputGameObject) { runs++; }
+	}
+
+	[Fact]
+	public void SpawnersRunTheirEndScriptsOnce()
+	{
+		Level(0, 1);
+		var ends = new GameObject("Ends").AddComponent<Counted>();
+		var spawner = UnityEngine.Object.FindObjectOfType(typeof(SpawnerComponent)) as SpawnerComponent;
+		spawner.totalSpawns = spawner.numberToSpawn = spawner.lessThanToSpawn = 3;   // all at once; its end once fewer than 3 are left
+		spawner.m_endScript = new Script_SuperType[] { ends };
+		var start = new GameObject("Start").AddComponent<EnableSpawnerScript>();
+		start.m_spawnerComponent = spawner;
+		start.Run(null);
+		EnemyBrainTemplate[] spawned = UnityEngine.Object.FindObjectsOfType(typeof(EnemyBrainTemplate)).Cast<EnemyBrainTemplate>().Where(e => e.name == "SpawnedEnemy(Clone)").ToArray();
+		Assert.Equal(3, spawned.Length);
+		foreach (EnemyBrainTemplate enemy in spawned) enemy.isDead = true;
+		Assert.Equal(1, ends.runs);
+
+		var waves = GameObject.Find("Spawner2").GetComponent<Spawner>();
+		waves.endScript = ends;
+		waves.SetNumberToSpawn(1);
+		waves.SetActivated(true);
+		Type("frames 2");
+		UnityEngine.Object.FindObjectsOfType(typeof(EnemyBrainTemplate)).Cast<EnemyBrainTemplate>().Single(e => e.name == "Spawner2Enemy(Clone)").isDead = true;
+		Type("frames 5");
+		Assert.True(waves.IsFinished());
+		Assert.Equal(2, ends.runs);
 	}
 
 	[Fact]

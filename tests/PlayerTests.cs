@@ -78,8 +78,14 @@ public class PlayerTests : GameTest
 	{
 		Level(0, 0);
 		Place(12, 0);
+		GameObject backing = new GameObject("Backing");                         // a thicker wall behind it, touching its face
+		backing.tag = "WALL";
+		backing.transform.position = new Vector3(15, 5, 0);
+		backing.transform.localScale = new Vector3(3.4f, 10, 4);
+		backing.AddComponent<BoxCollider>();
 		Type("press JOYSTICK_01_Right", "frames 5", "release JOYSTICK_01_Right", "key JOYSTICK_01_Jump", "frames 25");
 		Assert.Contains("WallSlide", States<PlayerActionsBrain>());
+		Assert.Equal(12.95f, Position.x, 2);                                     // held at the nearer wall's face
 		Type("key JOYSTICK_01_Jump", "frames 8");
 		Assert.Contains("WallJumpGoingUp", States<PlayerActionsBrain>());
 		Assert.True(PlayerActionsBrain.main_.Get_direction() == CommonTypes.DirectionEnum.LEFT);
@@ -222,6 +228,21 @@ public class PlayerHitTests : GameTest
 		Type("release JOYSTICK_01_Left", "frames 100");
 		Assert.Contains("Stand", States<PlayerActionsBrain>());
 		Assert.True(Vector3.Distance(new Vector3(0, 0.9f, 0), PlayerActionsBrain.main_.transform.position) < 0.05f);
+	}
+
+	[Fact]
+	public void AShotInTheAirDuringABlowStillSendsHimBack()
+	{
+		Level(0, 0);
+		Type("frames 10");
+		ExtrinsicEventsManager events = PlayerActionsBrain.main_.GetComponent<ExtrinsicEventsManager>();
+		PlayerActionsBrain.main_.GetComponent<HitComponent>().SetEnemydamageComponent(PlayerActionsBrain.main_.GetComponent<DamageComponent>());
+		events.PushEvent("HIT_C_1");                                              // an enemy's blow
+		Assert.Contains(States<PlayerActionsBrain>(), s => s == "HitLeft" || s == "HitRight");
+		PlayerActionsBrain.main_.transform.parent.position += new Vector3(0, 6, 0);   // off the ground
+		Type("frames 15");
+		events.PushEvent("HIT_THEN_RESPAWN_RANDOM_DIRECTION");                    // a bullet
+		Assert.Contains("HitOnAirThenRespawn", States<PlayerActionsBrain>());
 	}
 }
 

@@ -59,6 +59,14 @@ public class PrototypeTests : GameTest
 		Assert.Equal(MainPlayer_old.playerBrainTemplate.doubleJump_goingUp, player.brain);
 		Type("frames 5");
 		Assert.True(player.transform.position.y > y);
+		player.transform.position += new Vector3(0, 10, 0);                      // from higher up: a long fall
+		Type("release Z", "release Slash");
+		for (int i = 0; i < 120 && player.brain != MainPlayer_old.playerBrainTemplate.stand; i++)
+		{
+			float x = player.transform.position.x;
+			Type("frames 1");
+			Assert.True(player.transform.position.x >= x - 0.001f);             // no drift back while falling
+		}
 	}
 
 	[Fact]

@@ -133,6 +133,24 @@ public class StateMachineTests : GameTest
 	}
 
 	[Fact]
+	public void ParentToChildAndBack_EntersEachStateOnce()
+	{
+		var p = Add<Rec>("P");
+		Add<RecInitial>("First", p);
+		var child = Add<Rec>("Child", p);
+		p.AddTransition(child, "down");
+		child.AddTransition(p, "up");
+		Begin(p);
+
+		Assert.True(sm.PushEvent("down"));
+		Assert.Equal(new[] { "Child.Enter" }, Log);                     // the parent stays, not entered twice
+		Log.Clear();
+		Assert.True(sm.PushEvent("up"));
+		Assert.Contains("P.Enter", Log);
+		Assert.True(sm.IsActiveState(p));                                // left and entered again
+	}
+
+	[Fact]
 	public void EmptyEventTransition_FiresRightAfterEnter()
 	{
 		var a = Add<Rec>("A");
