@@ -100,6 +100,7 @@ public static partial class Scenes
 		swipe.gameScreenGUIManager = hud;
 		swipe.swipeScreenMinimumSpeed = 100;
 		swipe.swipeSelectDirectionTime = 0.1f;
+		swipe.positionIndicator = Host.Prefab("PositionIndicator");   // dropped where the mouse drags
 		sensors.AddComponent<TouchScreenService>();
 		sensors.AddComponent<ScreenPointsService>();
 		sensors.AddComponent<Services>();

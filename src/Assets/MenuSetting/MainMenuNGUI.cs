@@ -58,8 +58,8 @@ public class MainMenuNGUI : MonoBehaviour
 		}
 	}
 
-	// Open: the first levels, all levels by the unlock cheat, a level whose prerequisite level is
-	// finished, or one whose stars are earned.
+	// Open: the first levels, all levels by the unlock cheat, a level that asks for stars once they are
+	// earned, else one whose prerequisite level is finished (stars first, as ChapterButton.CheckLevelLock).
 	private bool IsLocked(LevelInfo level)
 	{
 		if (level.levelNo < glm.EndLevelNo + 2 || PlayerPrefs.GetInt(PauseMenuController.UnlockLvlsKey) == 1)
