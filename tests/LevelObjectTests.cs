@@ -342,6 +342,7 @@ public class LevelObjectTests : GameTest
 	public void T3_TheLaserDropsTheCrusherTheRockShakesTimeSlowsTheAreaEffectStrikesOnce()
 	{
 		Load();
+		Assert.Equal(10.5f, C<BoxCollider>("LaserSensor/LaserBeam").size.x, 2);   // to the punching trigger's face at 120.5
 		PutPlayer(124);
 		Run("Right", 8);
 		Wait(1);
@@ -665,6 +666,7 @@ public class LevelObjectTests : GameTest
 		CheckpointSystemComponent.main.RestartFromCheckpoint();
 		Assert.False(orb1.activeSelf);
 		Assert.True(orb3.activeSelf && !orb3.GetComponent<OrbComponent>().IsTriggered() && !orb3.GetComponent<OrbComponent>().enabled);
+		Assert.True(Child("Orbs/Orb3", "Particle_Prefab_Orb_Idle").activeSelf && Child("Orbs/Orb3", "Particle_Prefab_Orb_Released").activeSelf);
 		Assert.NotNull(O("KanjiPickup1"));
 		string look = Look();
 		Assert.Contains("sprite Kanji1: kanji_hud_off", look);

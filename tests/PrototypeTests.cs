@@ -81,6 +81,9 @@ public class PrototypeTests : GameTest
 		Assert.Equal(new Vector3(0, 0, -15), GameObject.Find("NextPlatformTrigger").transform.position);
 		Type("frames 60");
 		Assert.Equal(new Vector3(324, -0.5f, 0), platform.position);            // ButtonTrigger: in, the platform comes
+		Type("frames 15", "axis Horizontal -1", "frames 15", "axis Horizontal 0", "seconds 1.1");
+		Assert.Equal(new Vector3(324, -0.5f, 0), platform.position);            // out and back in at once: it stays
+		Type("axis Horizontal 1");
 		Type("frames 60", "seconds 1.1");
 		Assert.Equal(new Vector3(0, 0, -300), platform.position);               // out, it goes away after TimeToWait
 		Type("frames 40");
@@ -145,6 +148,15 @@ public class PrototypeTests : GameTest
 		Assert.Equal(MainplayerTouchScreenSensorComponent.touchSensorStateTemplate.clear, sensor.m_touchSensorState);
 		Assert.Equal(MainplayerTouchScreenNavigationSensorComponent.touchScreenNavigationSensorStateTemplate.clear, navigation.touchScreenNavigationSensorState);
 		Assert.Null(TouchScreenService.main.GetEnabledTouchObject());
+
+		var swipe = Find<MainPlayerSwipeComponent>("TouchSensors");                // MainPlayerSwipeComponent, by the mouse:
+		System.Action<float, float, bool> mouse = (x, y, down) => { Input.mousePosition = new Vector3(x, y, 0); Input.SetMouseButton(0, down); Type("frames 1"); };
+		mouse(640, 360, true); mouse(700, 360, true); mouse(800, 360, true);     // straight right...
+		Assert.Equal(MainPlayerSwipeComponent.touchNavigationStateTemplate.right, swipe.touchNavigationState);
+		mouse(900, 360, false);
+		Assert.Equal(MainPlayerSwipeComponent.swipeSensorStateTemplate.right, swipe.swipeSensorState);
+		mouse(640, 200, true); mouse(640, 300, true); mouse(640, 400, false);    // ...then straight up
+		Assert.Equal(MainPlayerSwipeComponent.swipeSensorStateTemplate.up, swipe.swipeSensorState);
 	}
 
 	[Fact]
